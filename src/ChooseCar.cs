@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChooseCar : MonoBehaviour {
+
+    public CarPlayer carPlayer;
+}

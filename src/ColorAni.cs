@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ColorAni : MonoBehaviour {
+    public Image img;
+
+    float timer;
+    public Color c;
+    public Color b;
+    public Action action;
+
+    public void Show(Action AC)
+    {
+        gameObject.SetActive(true);
+
+        action = AC;
+
+        timer = 0;
+    }
+
+    private void Update()
+    {
+        timer += Time.deltaTime;
+
+        // Fades from c to b over exactly one second.
+        if (timer <= 1)
+        {
+            Color c2 = Color.Lerp(c, b, timer);
+            img.color = c2;
+        }
+        else
+        {
+            // Only this component is disabled, not the GameObject. The callback runs once.
+            enabled = false;
+
+            action.Invoke();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace GoogleMobileAds.Api {
+
+    public enum AdPosition {
+        Top,
+        Bottom,
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight,
+        Center
+    }
+
+    public enum Gender {
+        Unknown,
+        Male,
+        Female
+    }
+
+    public enum NativeAdType {
+        CustomTemplate
+    }
+}
