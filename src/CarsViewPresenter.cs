@@ -612,7 +612,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         bool b = PlayerManager.Instance.GetCoins(1000);
         if (b)
         {
-            PreviewLabs.PlayerPrefs.SetColor(CarManager.Instance.CurrentCar.CarnName, CarManager.Instance.currentColor);
+            PreviewLabs.PlayerPrefs.SetColor("CarOK" + CarManager.Instance.CurrentCar.id, CarManager.Instance.currentColor);
             UpdateCoins(false);
             CarManager.Instance.CurrentCar.color = CarManager.Instance.currentColor;
             ShowOrHideColor();

@@ -13,6 +13,13 @@ public enum ModeType {
     No
 }
 
+public enum MapType {
+    City,
+    Desert,
+    Snow,
+    Hollywood
+}
+
 public enum TStype{
     HighSpeed,
     OverTake,
@@ -42,11 +49,6 @@ public enum CoinDiamond{
 public enum UnLockType{
     Coin,//金币
     Ads//广告
-}
-
-public enum InputType{
-   Keyboard,
-   Mobile
 }
 
 public enum  AdGetType{

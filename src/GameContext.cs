@@ -87,7 +87,7 @@ public class GameContext : MonoBehaviour
     {
         // The callback is run and cleared by GetDiaEvent.
         purchaseAction = action;
-
+        Billing.Purchase(pid, GetDiaEvent);
     }
     /// <summary>
     /// 获取通过内购购买的数据

@@ -51,6 +51,7 @@ public class GamePlay : MonoBehaviour {
 
 
         GameMgr.Instance.GameController.lineCarControl = o.GetComponent<LineCarControl>();//获取控制脚本
+        foreach (PoliceCar police in FindObjectsOfType<PoliceCar>()) police.player = GameMgr.Instance.GameController.lineCarControl;
 
         o.GetComponent<PlayShare>().SetCubeMap(cubeMap);
         //设置弯曲路

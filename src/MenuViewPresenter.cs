@@ -15,6 +15,7 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
 
 
     public GameObject go;
+    public BigGiftPanel bigGiftPanel;
 
     private AsyncOperation operation;
 
@@ -55,6 +56,9 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
         AppManager.GameStart ();
         ShowPanel ();
         Time.timeScale = 1;
+        // The daily offer shows once per launch at most.
+        bigGiftPanel.gameObject.SetActive (PlayerManager.Instance.showOpenGift);
+        PlayerManager.Instance.showOpenGift = false;
     }
 
     void OnBtnMoreClick ()
@@ -68,6 +72,7 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
         go.SetActive (true);
         UIGameObject.SetActive (false);
         btnExit.gameObject.SetActive(false);
+        StartCoroutine (AsyncLoading ());
 
     }
 

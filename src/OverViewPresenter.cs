@@ -119,7 +119,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter> {
         imgCrashed.gameObject.SetActive(true);
         PlayerManager.Instance.AddCoins(overArgs.totalCoins);
 
-        if(MapManager.Instance.currentMap.type == MapType.Hollywood) {
+        if((MapType)MapManager.Instance.currentMap.Id == MapType.Hollywood) {
 
             if (!Player.B_The_Champion_Bronze) {
                 Player.B_The_Champion_Bronze = true;

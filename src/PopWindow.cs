@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class PopWindow : MonoBehaviour
 {
+    public bool isShow;
+
     public void Show()
     {
         gameObject.SetActive(true);

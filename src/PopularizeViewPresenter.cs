@@ -42,6 +42,7 @@ public class PopularizeViewPresenter : PanelBase<PopularizeViewPresenter> {
     private void OpenDownLoad() {
 
         SoundManager.Instance.PlayAudio("ButtonClick");
+        AppManager.OpenStorePage(tgNane[index]);
     }
 
     public void HidePanel() {

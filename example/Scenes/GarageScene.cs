@@ -1,0 +1,7 @@
+// The Garage scene.
+static class GarageScene
+{
+    public static void Build()
+    {
+    }
+}

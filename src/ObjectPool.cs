@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// One entry of an ObjectPoolList asset.
+/// </summary>
+[Serializable]
+public class ObjectPool
+{
+}
