@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // Runs the built example as its own process, as a new launch would: a save folder, a seed and a
 // command script on standard input; returns what it printed.
 static class Game

@@ -21,9 +21,10 @@ public class StartTests
     [Fact]
     public void PlayGoesToTheGarage()
     {
-        string s = Game.Shows(Game.Run("tap btnPlay\nshow\n"))[0];
-        Assert.StartsWith("Garage\n", s);
-        Assert.Contains("[played] ButtonClick\n", s);
+        string[] s = Game.Shows(Game.Run("tap btnPlay\nshow\nwait 1\nshow\n"));
+        Assert.Contains("txtLoading: LOADING...\n", s[0]);
+        Assert.Contains("[played] ButtonClick\n", s[0]);
+        Assert.StartsWith("Garage\n", s[1]);
     }
 
     [Fact]

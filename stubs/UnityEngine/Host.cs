@@ -193,7 +193,7 @@ namespace UnityEngine
                 toDestroy.Clear();
                 foreach (var o in l) Kill(o);
             }
-            if (next >= 0 && (loading == null || loading.allowSceneActivation)) Load();
+            if (next >= 0 && (loading == null || loading.allowSceneActivation && loading.frames-- <= 0)) Load();
         }
 
         // Start runs once, before the first frame message the behaviour would get.

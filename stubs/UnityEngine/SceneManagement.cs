@@ -1,4 +1,4 @@
-// Stand-in for Unity's scene management: loads happen at the end of the frame, from the host's registered builders.
+// Stand-in for Unity's scene management: loads happen at the end of the frame (an asynchronous one a frame later), from the host's registered builders.
 using System;
 
 namespace UnityEngine
@@ -8,6 +8,7 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
+        internal int frames = 1; // an asynchronous load takes a frame before the scene comes
     }
 }
 
