@@ -331,7 +331,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
                 {
                     CarManager.Instance.CurrentCar.Locked = false;
                     unLockAni.Show(true);
-                    Lock = CarManager.Instance.CurrentCar.Locked;
+                    UpdateInfo(CarManager.Instance.CurrentCar);
                     UpdateCoins(false);
                     SoundManager.Instance.PlayAudio("buy");
                 }
@@ -750,6 +750,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         }
         else
         {
+            btnUpSpeed.gameObject.SetActive(true);
             txtSpeedLevel.text = Lv + (car.SpeedLevel + 1);
             txtNextSpeed.text = car.NextMaxSpeed.ToString();
             txtSpeedUpCoins.text = car.NextSpeedPrice.ToString();
@@ -761,6 +762,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         }
         else
         {
+            btnUpBrake.gameObject.SetActive(true);
             txtBrakeLevel.text = Lv + (car.BrakeLevel + 1);
             txtNextBrake.text = car.NextBrake.ToString();
             txtBrakeUpCoins.text = car.NextBrakePrice.ToString();
@@ -772,6 +774,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         }
         else
         {
+            btnUpFuel.gameObject.SetActive(true);
             txtFuelLevel.text = Lv + (car.FuelLevel + 1);
             txtNextFuel.text = car.NextFuel.ToString();
             txtFuelUpCoins.text = car.NextFuelPrice.ToString();
@@ -783,6 +786,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         }
         else
         {
+            btnUpAcc.gameObject.SetActive(true);
             txtAccLevel.text = Lv + (car.AccLevel + 1);
             txtNextAcc.text = car.NextAcc.ToString();
             txtAccUpCoins.text = car.NextAccCoins.ToString();

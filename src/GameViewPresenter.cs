@@ -39,7 +39,7 @@ public class GameViewPresenter : PanelBase<GameViewPresenter> {
         AddEventAlways(btnThrottleG);
         AddEventAlways(btnThrottleA);
         AddEventAlways(btnBrakeA_gas);
-        AddEventAlways(btnThrottleG);
+        AddEventAlways(btnBrakeA);
         RegisterBtn(btnHorn, OnBtnHornClick);
         RegisterBtn(btnPause, OnBtnPauseClick);
         RegisterBtn(btnCamera, OnBtnCameraClick);

@@ -31,7 +31,6 @@ public class Skidmarks : MonoBehaviour
             skidmarks[i] = new MarkSection();
         }
         audio = GetComponent<AudioSource>();
-        audio.loop = true;
     }
 
     /// <summary>

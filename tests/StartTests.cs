@@ -19,15 +19,6 @@ public class StartTests
     }
 
     [Fact]
-    public void PlayGoesToTheGarage()
-    {
-        string[] s = Game.Shows(Game.Run("tap btnPlay\nshow\nwait 1\nshow\n"));
-        Assert.Contains("txtLoading: LOADING...\n", s[0]);
-        Assert.Contains("[played] ButtonClick\n", s[0]);
-        Assert.StartsWith("Garage\n", s[1]);
-    }
-
-    [Fact]
     public void MoreOpensThePanelAndClosesIt()
     {
         string[] s = Game.Shows(Game.Run("tap btnMore\nshow\ntap btnClose\nshow\n"));

@@ -43,7 +43,7 @@ static class B
         {
             foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (f.IsNotSerialized || f.IsDefined(typeof(HideInInspector), true)) continue;
+                if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsDefined(typeof(HideInInspector), true)) continue;
                 if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
                 Type t = f.FieldType;
                 object v = f.GetValue(c);

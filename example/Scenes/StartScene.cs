@@ -15,17 +15,7 @@ static class StartScene
 
     public static void Build()
     {
-        GameObject ctx = B.Go("GameContext");
-        GameContext gc = ctx.AddComponent<GameContext>();
-        gc.isTest = isTest;
-        gc.prefabs = new PlayShare[bodyColors.Length];
-        for (int i = 0; i < gc.prefabs.Length; i++) gc.prefabs[i] = Car(i, i == bodyColors.Length - 1);
-        gc.ais = new GameObject[4];
-        for (int i = 0; i < gc.ais.Length; i++) gc.ais[i] = Traffic(i);
-        ctx.AddComponent<SoundManager>();
-        ctx.AddComponent<AdsBehaviour>();
-        ctx.AddComponent<UnityAds>();
-        ctx.AddComponent<AdmobAds>();
+        Context();
 
         B.Go("ApplicationCheck").AddComponent<ApplicationCheck>();
 
@@ -51,6 +41,22 @@ static class StartScene
         for (int i = 0; i < 4; i++) car.wheel[i] = B.Go("Wheel" + i, car.transform).transform;
     }
 
+    // The GameContext object with the car and traffic prefabs; a later scene's copy removes itself.
+    public static void Context()
+    {
+        GameObject ctx = B.Go("GameContext");
+        GameContext gc = ctx.AddComponent<GameContext>();
+        gc.isTest = isTest;
+        gc.prefabs = new PlayShare[bodyColors.Length];
+        for (int i = 0; i < gc.prefabs.Length; i++) gc.prefabs[i] = Car(i, i == bodyColors.Length - 1);
+        gc.ais = new GameObject[4];
+        for (int i = 0; i < gc.ais.Length; i++) gc.ais[i] = Traffic(i);
+        ctx.AddComponent<SoundManager>();
+        ctx.AddComponent<AdsBehaviour>();
+        ctx.AddComponent<UnityAds>();
+        ctx.AddComponent<AdmobAds>();
+    }
+
     // A car the player can pick: its body material carries the colour; a motorbike's front light
     // sits at Body/CarLight, a car's at Body/Light.
     static PlayShare Car(int id, bool moto)
@@ -63,6 +69,7 @@ static class StartScene
         body.AddComponent<MeshRenderer>().sharedMaterials = new[] { share.bodyMaterial };
         B.Go(moto ? "CarLight" : "Light", body.transform);
         B.Go("Light", go.transform);
+        CarParts.Drive(go, moto);
         B.Prefab(go);
         return share;
     }
@@ -72,6 +79,7 @@ static class StartScene
     {
         GameObject go = B.Go("Traffic" + i);
         go.tag = "AI";
+        go.layer = 10; // the police car's lane rays see traffic on this layer
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.size = new Vector3(2, 1.5f, 4.5f);
         go.AddComponent<Rigidbody>().isKinematic = true;
