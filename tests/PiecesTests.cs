@@ -30,11 +30,15 @@ public class PiecesTests
             }
             Host.RegisterScene("Pieces", () => build());
         }
+        // First an empty Pieces scene for 2 s, where what the last scene left pending (an ad's
+        // callback that pauses the game) lands, unpaused.
+        build = () => { };
+        SceneManager.LoadScene("Pieces");
+        for (int i = 0; i < 90; i++) { Time.timeScale = 1; Host.Step(0.025f); }
         build = b;
-        Time.timeScale = 1;
-        UnityEngine.Random.InitState(1);
         SceneManager.LoadScene("Pieces");
         Host.Step(0.025f);
+        UnityEngine.Random.InitState(1);
     }
 
     static T Make<T>(string name, Transform parent = null, bool active = true) where T : Component
@@ -411,21 +415,5 @@ public class PiecesTests
             Assert.Equal(1, calls);
             Assert.False(colour.enabled);
         }
-    }
-}
-public class ZZDebug
-{
-    [Fact]
-    public void Dbg()
-    {
-        new PiecesTests().PrizeStripScrollsAwardsAndGoesBack();
-        GameController gc = World.Drive(ModeType.Timer);
-        int time = gc.time;
-        int n = 0;
-        while (gc.time == time) { gc.GameUpdate(); n++; }
-        var f = typeof(GameController).GetField("timer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        Console.WriteLine("DBG n=" + n + " time=" + gc.time + " timer=" + f.GetValue(gc) + " add=" + gc.addTime + " dt=" + Time.deltaTime.ToString("R"));
-        for (int i = 0; i < 41; i++) { gc.GameUpdate(); Console.Write(f.GetValue(gc) + "," + gc.time + " "); }
-        Console.WriteLine("DBG end time=" + gc.time + " dt=" + Time.deltaTime);
     }
 }
