@@ -64,11 +64,11 @@ static class World
 public class DriveTests
 {
     // Through the garage (after its own steps) to a map in a mode: 0 one way, 1 two way, 2 timer, 3 free ride.
-    static string To(int map, int mode, string garage = "") =>
+    internal static string To(int map, int mode, string garage = "") =>
         $"tap btnPlay\nwait 3\n{garage}tap btnNext\ntap btnMap{map}\ntap btnNext\ntap btnType{mode}\ntap btnPlay\nwait 3\n";
 
     // The first play's reminder closed; the intro and the count-in run out.
-    const string Begin = "tap btnInputOk\ntap btnControlOk\nwait 6\n";
+    internal const string Begin = "tap btnInputOk\ntap btnControlOk\nwait 6\n";
 
     [Fact]
     public void StartBringsTheGarageCarThroughReminderIntroAndCountIn()

@@ -8,8 +8,7 @@ public class DriveUiTests
 {
     // Through the garage to the City in a mode (0 one way, 1 two way), past the first play's
     // reminder, the intro and the count-in.
-    static string To(int mode) =>
-        $"tap btnPlay\nwait 3\ntap btnNext\ntap btnNext\ntap btnType{mode}\ntap btnPlay\nwait 3\ntap btnInputOk\ntap btnControlOk\nwait 6\n";
+    static string To(int mode) => DriveTests.To(0, mode) + DriveTests.Begin;
 
     // Drives on for whole seconds, closing any first-time tip as it comes.
     static string Drive(int seconds) => string.Concat(Enumerable.Repeat("wait 1\ntap btnOk\n", seconds));
