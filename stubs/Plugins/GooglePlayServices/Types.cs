@@ -1,4 +1,4 @@
-// Stand-in for the Google Play services Java types the generated stats bindings name (nothing calls them).
+// Stand-in for the Google Play services Java types the stats bindings in src name (nothing calls them).
 namespace Com.Google.Android.Gms.Common.Api
 {
     public class Status { }
