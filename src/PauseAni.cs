@@ -30,9 +30,7 @@ public class PauseAni : MonoBehaviour
             txtNum.text = ((int)timer + 1).ToString();
             return;
         }
-        Action a = callback;
-        callback = null;
         gameObject.SetActive(false);
-        if (a != null) a();
+        callback();
     }
 }

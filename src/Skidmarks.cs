@@ -8,7 +8,6 @@ using UnityEngine;
 public class Skidmarks : MonoBehaviour
 {
     public int maxMarks = 512;
-    public float markWidth = 0.3f;
     [HideInInspector]
     public AudioSource audio;
 

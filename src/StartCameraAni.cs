@@ -20,7 +20,6 @@ public class StartCameraAni : MonoBehaviour
 
     void Update()
     {
-        if (target == null) return;
         // Scaled time: the intro waits while the first-play reminder pauses the game.
         t += Time.deltaTime / duration;
         // Easing from the current place each frame keeps up with the moving car and lands on the target at t = 1.
@@ -28,7 +27,6 @@ public class StartCameraAni : MonoBehaviour
         transform.rotation = Quaternion.Lerp(transform.rotation, target.rotation, t);
         if (t >= 1)
         {
-            target = null;
             gameObject.SetActive(false);
             GameMgr.Instance.GameController.StartGame();
         }

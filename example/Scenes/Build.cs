@@ -27,6 +27,23 @@ static class B
         return t;
     }
 
+    // Gives a panel its UIGameObject, the object it shows and hides.
+    public static Transform Ui<T>(PanelBase<T> p, bool active = true) => (p.UIGameObject = Go("UIGameObject", p.transform, active)).transform;
+
+    // Makes a child of parent for each named field of c, named after it, holding the field's type;
+    // returns the last one's transform.
+    public static Transform Put(Component c, Transform parent, params string[] fields)
+    {
+        GameObject go = null;
+        foreach (string name in fields)
+        {
+            FieldInfo f = c.GetType().GetField(name);
+            go = Go(name, parent);
+            f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.AddComponent(f.FieldType));
+        }
+        return go.transform;
+    }
+
     public static GameObject Prefab(GameObject go)
     {
         Host.MarkPrefab(go);

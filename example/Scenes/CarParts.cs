@@ -78,13 +78,12 @@ static class CarParts
     }
 
     // Every box of the car starts as a trigger; the drive makes the car's own box solid.
-    static BoxCollider Box(GameObject go, float x, float y, float z, float w, float h, float l)
+    static void Box(GameObject go, float x, float y, float z, float w, float h, float l)
     {
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.center = new Vector3(x, y, z);
         box.size = new Vector3(w, h, l);
         box.isTrigger = true;
-        return box;
     }
 
     static Transform C(string name, Transform parent, float x, float y, float z)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,39 +45,39 @@ static class GarageScene
     static CarsViewPresenter Cars(Transform canvas, GameObject carPos, DragCamera drag, CameraRotate rotate)
     {
         CarsViewPresenter v = B.Add<CarsViewPresenter>("CarsView", canvas);
-        Transform ui = (v.UIGameObject = B.Go("UIGameObject", v.transform)).transform;
+        Transform ui = B.Ui(v);
         v.CarPos = carPos;
         v.drage = drag;
         v.cameraRotate = rotate;
         v.cubeMap = new Cubemap();
 
         // The top bar hides while the camera wanders.
-        Put(v, B.Go("Top", ui).transform, "btnBack", "txtPlayerCoin", "btnGetFree", "btnSet");
+        B.Put(v, B.Go("Top", ui).transform, "btnBack", "txtPlayerCoin", "btnGetFree", "btnSet");
         B.Text("txtFree", v.btnGetFree.transform, "FREE +5000");
-        Put(v, ui, "btnPreCar", "btnNextCar", "btnShare", "btnRate", "btnColor", "btnUp");
-        Transform data = Put(v, ui, "imgData");
-        Put(v, data, "txtSpeed", "imgSpeed", "txtAcc", "imgAcc", "txtBrake", "imgBrake", "txtFuel", "imgFuel");
-        B.Text("txtOwned", Put(v, ui, "imgbottomUnLocked"), "OWNED");
+        B.Put(v, ui, "btnPreCar", "btnNextCar", "btnShare", "btnRate", "btnColor", "btnUp");
+        Transform data = B.Put(v, ui, "imgData");
+        B.Put(v, data, "txtSpeed", "imgSpeed", "txtAcc", "imgAcc", "txtBrake", "imgBrake", "txtFuel", "imgFuel");
+        B.Text("txtOwned", B.Put(v, ui, "imgbottomUnLocked"), "OWNED");
 
-        Transform locked = Put(v, ui, "objLock");
-        B.Text("txtBuy", Put(v, locked, "btnBuyCar"), "UNLOCK");
-        Put(v, B.Go("CoinPrice", locked).transform, "txtCarCoinC");
-        B.Text("txtAdsToWatch", Put(v, B.Go("AdPrice", locked).transform, "txtCarCoinA").parent, "ADS TO WATCH");
-        Put(v, Put(v, ui, "objNext"), "btnNext");
+        Transform locked = B.Put(v, ui, "objLock");
+        B.Text("txtBuy", B.Put(v, locked, "btnBuyCar"), "UNLOCK");
+        B.Put(v, B.Go("CoinPrice", locked).transform, "txtCarCoinC");
+        B.Text("txtAdsToWatch", B.Put(v, B.Go("AdPrice", locked).transform, "txtCarCoinA").parent, "ADS TO WATCH");
+        B.Put(v, B.Put(v, ui, "objNext"), "btnNext");
 
-        Transform up = Put(v, ui, "imgUp");
+        Transform up = B.Put(v, ui, "imgUp");
         up.gameObject.SetActive(false);
         foreach (string s in new[] { "Speed", "Acc", "Brake", "Fuel" })
         {
             Transform row = B.Go(s + "Row", up).transform;
-            Put(v, row, "txt" + s + "Level", "txt" + s + "2", "imgMax" + s, "txtNext" + s, "btnUp" + s, "txt" + s + "UpCoins", "up" + s);
+            B.Put(v, row, "txt" + s + "Level", "txt" + s + "2", "imgMax" + s, "txtNext" + s, "btnUp" + s, "txt" + s + "UpCoins", "up" + s);
             row.Find("up" + s).gameObject.SetActive(false);
         }
-        Put(v, up, "txtToMax", "btnToMax");
-        Put(v, v.btnToMax.transform, "txtUpToMaxCoins");
+        B.Put(v, up, "txtToMax", "btnToMax");
+        B.Put(v, v.btnToMax.transform, "txtUpToMaxCoins");
 
         // The paint panel: each swatch previews its colour and offers to apply it.
-        Transform paint = Put(v, ui, "imgColor");
+        Transform paint = B.Put(v, ui, "imgColor");
         paint.gameObject.SetActive(false);
         foreach (var (name, color) in swatches)
         {
@@ -86,15 +85,15 @@ static class GarageScene
             b.onClick.AddListener(() => v.OnColorChange(color));
             b.onClick.AddListener(() => v.btnApplyColor.gameObject.SetActive(true));
         }
-        B.Text("txtApply", Put(v, paint, "btnApplyColor"), "APPLY 1000");
+        B.Text("txtApply", B.Put(v, paint, "btnApplyColor"), "APPLY 1000");
         v.btnApplyColor.gameObject.SetActive(false);
 
-        Transform unlock = Put(v, ui, "unLockAni");
+        Transform unlock = B.Put(v, ui, "unLockAni");
         v.unLockAni.coins = B.Go("coins", unlock);
         B.Text("txtUnlocked", unlock, "UNLOCKED");
         unlock.gameObject.SetActive(false);
 
-        B.Text("txtLoading", Put(v, v.transform, "ggo"), "LOADING...");
+        B.Text("txtLoading", B.Put(v, v.transform, "ggo"), "LOADING...");
         v.ggo.SetActive(false);
         return v;
     }
@@ -103,10 +102,10 @@ static class GarageScene
     static MessageWindow Message(Transform canvas)
     {
         MessageWindow w = B.Add<MessageWindow>("MessageWindow", canvas);
-        Transform box = Put(w, w.transform, "tanchang");
-        Put(w, box, "txtMessageTanKuang", "btnFree", "btnCanel");
+        Transform box = B.Put(w, w.transform, "tanchang");
+        B.Put(w, box, "txtMessageTanKuang", "btnFree", "btnCanel");
         w.txtMessageTanKuang.text = "NOT ENOUGH COINS! WATCH A VIDEO FOR 5000 FREE COINS?";
-        Put(w, Put(w, w.transform, "tusi"), "txtMessageTuSi");
+        B.Put(w, B.Put(w, w.transform, "tusi"), "txtMessageTuSi");
         w.tusi.SetActive(false);
         return w;
     }
@@ -114,13 +113,13 @@ static class GarageScene
     static void Map(Transform canvas, GameObject container)
     {
         MapViewPresenter m = B.Add<MapViewPresenter>("MapView", canvas);
-        Transform ui = (m.UIGameObject = B.Go("UIGameObject", m.transform, false)).transform;
+        Transform ui = B.Ui(m, false);
         m.carContatiner = container;
-        Put(m, ui, "txtBiaoTi", "txtPlayerCoin", "btnBack", "btnGetFree");
+        B.Put(m, ui, "txtBiaoTi", "txtPlayerCoin", "btnBack", "btnGetFree");
         B.Text("txtFree", m.btnGetFree.transform, "FREE +5000");
 
         // Each map: its button, and over it the lock with the price; the slot opens when unlocked.
-        Transform scenes = Put(m, ui, "imgScene");
+        Transform scenes = B.Put(m, ui, "imgScene");
         m.btnLockeds = new Button[4];
         m.txtMapPricesCoin = new Text[4];
         m.txtMapPricesAd = new Text[4];
@@ -129,36 +128,36 @@ static class GarageScene
         {
             Transform slot = B.Go("Map" + i, scenes).transform;
             MapUnLockAni ani = slot.gameObject.AddComponent<MapUnLockAni>();
-            B.Text("txtMap" + i, Put(m, slot, "btnMap" + i), ((MapType)i).ToString().ToUpper());
+            B.Text("txtMap" + i, B.Put(m, slot, "btnMap" + i), ((MapType)i).ToString().ToUpper());
             ani.UpRectTransform = (RectTransform)B.Go("Up", slot).AddComponent(typeof(RectTransform));
             ani.UpRectTransform.sizeDelta = new Vector2(160, 20);
             ani.DownRectTransform = (RectTransform)B.Go("Down", slot).AddComponent(typeof(RectTransform));
             ani.DownRectTransform.sizeDelta = new Vector2(160, 13.3f);
-            Transform lockT = Put(m, slot, "btnLocked" + i);
+            Transform lockT = B.Put(m, slot, "btnLocked" + i);
             m.btnLockeds[i] = lockT.GetComponent<Button>();
             m.txtMapPricesCoin[i] = B.Text("txtMapCoins" + i, B.Go("CoinPrice", lockT).transform, "");
             m.txtMapPricesAd[i] = B.Text("txtMapAds" + i, B.Go("AdPrice", lockT).transform, "");
             m.txtMapPricesIap[i] = B.Text("txtMapIap" + i, B.Go("IapPrice", lockT).transform, "");
         }
-        B.Text("txtPicked", Put(m, scenes, "imgMapbg"), "PICKED");
-        Put(m, scenes, "btnNext").gameObject.AddComponent<PositionAni>();
+        B.Text("txtPicked", B.Put(m, scenes, "imgMapbg"), "PICKED");
+        B.Put(m, scenes, "btnNext").gameObject.AddComponent<PositionAni>();
 
         // The modes, with the best score of each scored mode.
-        Transform types = Put(m, ui, "imgType");
+        Transform types = B.Put(m, ui, "imgType");
         string[] modes = { "ONE WAY", "TWO WAY", "TIMER", "FREE RIDE" };
         m.txtTypeScores = new Text[3];
         for (int i = 0; i < 4; i++)
         {
-            Transform b = Put(m, types, "btnType" + i);
+            Transform b = B.Put(m, types, "btnType" + i);
             B.Text("txtMode" + i, b, modes[i]);
             if (i < 3) m.txtTypeScores[i] = B.Text("txtBest" + i, b, "");
         }
-        B.Text("txtPicked", Put(m, types, "imgMapbg2"), "PICKED");
-        Put(m, types, "btnPlay").gameObject.AddComponent<PositionAni>();
+        B.Text("txtPicked", B.Put(m, types, "imgMapbg2"), "PICKED");
+        B.Put(m, types, "btnPlay").gameObject.AddComponent<PositionAni>();
 
-        B.Text("txtLoading", Put(m, canvas, "load"), "LOADING...");
+        B.Text("txtLoading", B.Put(m, canvas, "load"), "LOADING...");
         m.load.SetActive(false);
-        Transform fade = Put(m, canvas, "colorAni");
+        Transform fade = B.Put(m, canvas, "colorAni");
         m.colorAni.img = fade.gameObject.AddComponent<Image>();
         m.colorAni.c = new Color(0, 0, 0, 0);
         m.colorAni.b = new Color(0, 0, 0, 1);
@@ -168,10 +167,10 @@ static class GarageScene
     static void Settings(Transform canvas)
     {
         SetViewPresenter s = B.Add<SetViewPresenter>("SetView", canvas);
-        Transform ui = (s.UIGameObject = B.Go("UIGameObject", s.transform, false)).transform;
-        Transform set = Put(s, ui, "imgSet");
+        Transform ui = B.Ui(s, false);
+        Transform set = B.Put(s, ui, "imgSet");
         B.Text("txtSetTitle", set, "SETTINGS");
-        Put(s, set, "btnSound", "imgonsound", "imgoffsound", "btnMirrors", "imgonmirrors", "imgoffmirrors",
+        B.Put(s, set, "btnSound", "imgonsound", "imgoffsound", "btnMirrors", "imgonmirrors", "imgoffmirrors",
             "dropCamera", "dropControl", "dropGas", "btnClose");
         B.Text("txtSound", s.imgonsound.transform, "SOUND ON");
         B.Text("txtSound", s.imgoffsound.transform, "SOUND OFF");
@@ -180,20 +179,6 @@ static class GarageScene
         Caption(s.dropCamera, "txtCamera", "CAMERA 1", "CAMERA 2", "CAMERA 3", "CAMERA 4");
         Caption(s.dropControl, "txtControl", "TILT", "ARROWS", "WHEEL");
         Caption(s.dropGas, "txtGas", "AUTO GAS", "GAS PEDAL");
-    }
-
-    // Makes a child of parent for each named field of c, named after it, holding the field's type;
-    // returns the last one's transform.
-    static Transform Put(Component c, Transform parent, params string[] fields)
-    {
-        GameObject go = null;
-        foreach (string name in fields)
-        {
-            FieldInfo f = c.GetType().GetField(name);
-            go = B.Go(name, parent);
-            f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.AddComponent(f.FieldType));
-        }
-        return go.transform;
     }
 
     // A dropdown shows its chosen option.

@@ -66,10 +66,10 @@ static class MapScene
         curved.curvedWorld_Controller = curved.gameObject.AddComponent<CurvedWorld_Controller>();
         curved.maxX = curved.maxY = 2;
 
-        GameObject skid = B.Go("Skidmarks");
-        skid.AddComponent<AudioSource>().playOnAwake = false;
-        skid.GetComponent<AudioSource>().clip = new AudioClip { name = "Skid", length = 1 };
-        skid.AddComponent<Skidmarks>();
+        AudioSource skid = B.Add<AudioSource>("Skidmarks", null);
+        skid.playOnAwake = false;
+        skid.clip = new AudioClip { name = "Skid", length = 1 };
+        skid.gameObject.AddComponent<Skidmarks>();
 
         if (map == "Desert") Police();
         if (map == "City")

@@ -16,27 +16,20 @@ static class MapUi
         OverView(canvas);
     }
 
-    static Transform Ui<T>(PanelBase<T> p, bool active = true) => (p.UIGameObject = B.Go("UIGameObject", p.transform, active)).transform;
-
     static void GameView(Transform canvas)
     {
         GameViewPresenter v = B.Add<GameViewPresenter>("GameView", canvas);
-        Transform ui = Ui(v);
+        Transform ui = B.Ui(v);
         InputSystem input = B.Add<InputSystem>("InputSystem", null);
         Transform g = (input.gControll = B.Go("gControll", ui)).transform;
         Transform a = (input.aControll = B.Go("aControll", ui)).transform;
         Transform w = (input.wControll = B.Go("wControll", ui)).transform;
-        v.btnThrottleG = B.Button("btnThrottleG", g);
-        v.btnBrakeG = B.Button("btnBrakeG", g);
-        v.btnBrakeG_gas = B.Button("btnBrakeG_gas", g);
-        v.btnSteerLeft = B.Button("btnSteerLeft", a);
-        v.btnSteerRight = B.Button("btnSteerRight", a);
-        v.btnThrottleA = B.Button("btnThrottleA", a);
+        B.Put(v, g, "btnThrottleG", "btnBrakeG", "btnBrakeG_gas");
+        B.Put(v, a, "btnSteerLeft", "btnSteerRight", "btnThrottleA");
         // The name GameViewPresenter.BtnAlways answers for the arrow set's brake.
         v.btnBrakeA = B.Button("btnBrakeA1", a);
-        v.btnBrakeA_gas = B.Button("btnBrakeA_gas", a);
-        v.btnThrottleW = B.Button("btnThrottleW", w);
-        v.btnBrakeW = B.Button("btnBrakeW", w);
+        B.Put(v, a, "btnBrakeA_gas");
+        B.Put(v, w, "btnThrottleW", "btnBrakeW");
         input.steeringWheel = B.Add<SteeringWheel>("SteeringWheel", w);
         input.steeringWheel.transform.position = new Vector3(160, 120, 0);
         v.jieTuObj = PhotoMode();
@@ -46,23 +39,23 @@ static class MapUi
     static void InfoView(Transform canvas)
     {
         GameInfoViewPresenter v = B.Add<GameInfoViewPresenter>("GameInfoView", canvas);
-        Transform ui = Ui(v);
-        v.imgSpeed = B.Add<Image>("imgSpeed", ui);
-        v.imgIndic = B.Add<Image>("imgIndic", v.imgSpeed.transform);
-        v.txtCurrentSpeed = B.Text("txtCurrentSpeed", v.imgSpeed.transform, "00");
-        v.txtCurrentGear = B.Text("txtCurrentGear", v.imgSpeed.transform, "1");
+        Transform ui = B.Ui(v);
+        Transform speed = B.Put(v, ui, "imgSpeed");
+        B.Put(v, speed, "imgIndic");
+        v.txtCurrentSpeed = B.Text("txtCurrentSpeed", speed, "00");
+        v.txtCurrentGear = B.Text("txtCurrentGear", speed, "1");
         v.txtScore = B.Text("txtScore", ui, "0");
         v.txtDistance = B.Text("txtDistance", ui, "0.00");
-        v.imgTime = B.Add<Image>("imgTime", ui);
-        v.txtTime = B.Text("txtTime", v.imgTime.transform, "60");
-        v.uiMoveAni = v.imgTime.gameObject.AddComponent<UIMoveAni>();
+        Transform time = B.Put(v, ui, "imgTime");
+        v.txtTime = B.Text("txtTime", time, "60");
+        v.uiMoveAni = time.gameObject.AddComponent<UIMoveAni>();
         v.imgHighSpeed = B.Add<Image>("imgHighSpeed", ui, false);
         v.txtHighSpeed = B.Text("txtHighSpeed", v.imgHighSpeed.transform, "0.0");
         v.imgErrorRoad = B.Add<Image>("imgErrorRoad", ui, false);
         v.txtErrorRoadTime = B.Text("txtErrorRoadTime", v.imgErrorRoad.transform, "0.0");
-        v.imgOverTake = B.Add<Image>("imgOverTake", ui);
-        v.txtCombo = B.Text("txtCombo", v.imgOverTake.transform, "X1");
-        v.imgComboTime = B.Add<Image>("imgComboTime", v.imgOverTake.transform);
+        Transform overTake = B.Put(v, ui, "imgOverTake");
+        v.txtCombo = B.Text("txtCombo", overTake, "X1");
+        B.Put(v, overTake, "imgComboTime");
         v.LeftScoreAni = B.Add<ScoreAni>("txtLeftScore", ui, false);
         v.RightScoreAni = B.Add<ScoreAni>("txtRightScore", ui, false);
         v.LeftScoreAni.gameObject.AddComponent<Text>();
@@ -73,35 +66,29 @@ static class MapUi
     static void PauseView(Transform canvas)
     {
         PauseViewPresenter v = B.Add<PauseViewPresenter>("PauseView", canvas);
-        Transform ui = Ui(v, false);
+        Transform ui = B.Ui(v, false);
         v.pauseAni = B.Add<PauseAni>("PauseAni", v.transform, false);
         v.pauseAni.txtNum = B.Text("txtNum", v.pauseAni.transform, "3");
-        Transform p = (v.imgPause = B.Add<Image>("imgPause", ui)).transform;
+        Transform p = B.Put(v, ui, "imgPause");
         B.Text("txtPaused", p, "PAUSED");
-        v.btnResume = B.Button("btnResume", p);
-        v.btnRestart = B.Button("btnRestart", p);
-        v.btnQuit = B.Button("btnQuit", p);
-        v.btnShowSet = B.Button("btnShowSet", p);
+        B.Put(v, p, "btnResume", "btnRestart", "btnQuit", "btnShowSet");
         Transform s = (v.imgSet = B.Add<Image>("imgSet", ui, false)).transform;
-        v.dropCamera = B.Add<Dropdown>("dropCamera", s);
-        v.dropControl = B.Add<Dropdown>("dropControl", s);
-        v.dropGAS = B.Add<Dropdown>("dropGAS", s);
-        v.btnMirrors = B.Button("btnMirrors", s);
-        v.imgonmirrors = Img("imgonmirrors", v.btnMirrors.transform, "MIRRORS ON");
-        v.imgoffmirrors = Img("imgoffmirrors", v.btnMirrors.transform, "MIRRORS OFF");
-        v.btnSound = B.Button("btnSound", s);
-        v.imgonsound = Img("imgonsound", v.btnSound.transform, "SOUND ON");
-        v.imgoffsound = Img("imgoffsound", v.btnSound.transform, "SOUND OFF");
-        v.btnCloseSet = B.Button("btnCloseSet", s);
+        Transform mirrors = B.Put(v, s, "dropCamera", "dropControl", "dropGAS", "btnMirrors");
+        v.imgonmirrors = Img("imgonmirrors", mirrors, "MIRRORS ON");
+        v.imgoffmirrors = Img("imgoffmirrors", mirrors, "MIRRORS OFF");
+        Transform sound = B.Put(v, s, "btnSound");
+        v.imgonsound = Img("imgonsound", sound, "SOUND ON");
+        v.imgoffsound = Img("imgoffsound", sound, "SOUND OFF");
+        B.Put(v, s, "btnCloseSet");
 
         GameObject r = B.Go("Reminder");
         FristReminder fr = r.AddComponent<FristReminder>();
-        fr.imgReminderInput = B.Add<Image>("imgReminderInput", r.transform);
-        B.Text("txtReminder", fr.imgReminderInput.transform, "TILT, TAP THE ARROWS OR TURN THE WHEEL TO STEER");
-        fr.btnInputOk = B.Button("btnInputOk", fr.imgReminderInput.transform);
-        fr.imgReminderControl = B.Add<Image>("imgReminderControl", r.transform);
-        B.Text("txtReminder", fr.imgReminderControl.transform, "HOLD THE PEDALS TO DRIVE AND BRAKE");
-        fr.btnControlOk = B.Button("btnControlOk", fr.imgReminderControl.transform);
+        Transform input = B.Put(fr, r.transform, "imgReminderInput");
+        B.Text("txtReminder", input, "TILT, TAP THE ARROWS OR TURN THE WHEEL TO STEER");
+        B.Put(fr, input, "btnInputOk");
+        Transform control = B.Put(fr, r.transform, "imgReminderControl");
+        B.Text("txtReminder", control, "HOLD THE PEDALS TO DRIVE AND BRAKE");
+        B.Put(fr, control, "btnControlOk");
         v.Reminder = B.Prefab(r);
         v.tsHighSpeed = Tip("tsHighSpeed", "HIGH SPEED: OVER 100 KM/H SCORES 50 A SECOND");
         v.tsOverTake = Tip("tsOverTake", "OVERTAKE AT OVER 100 KM/H FOR POINTS");
@@ -122,14 +109,13 @@ static class MapUi
     static void OverView(Transform canvas)
     {
         OverViewPresenter v = B.Add<OverViewPresenter>("OverView", canvas);
-        Transform ui = Ui(v, false);
-        v.imgBroken = B.Add<Image>("imgBroken", ui);
+        Transform ui = B.Ui(v, false);
+        B.Put(v, ui, "imgBroken");
         Transform c = (v.imgCrashed = B.Add<Image>("imgCrashed", ui, false)).transform;
         B.Text("txtCrashed", c, "CRASHED! WATCH AN AD TO GO ON?");
         v.tangkuangAni = c.gameObject.AddComponent<TangkuangAni>();
         v.tangkuangAni.txtTime = B.Text("txtCountdown", c, "5");
-        v.btnFree = B.Button("btnFree", c);
-        v.btnCancel = B.Button("btnCancel", c);
+        B.Put(v, c, "btnFree", "btnCancel");
         // The run's figures stand from the crash on; the over screen adds its buttons.
         (v.txtScore, v.txtScoreCoins) = Row(ui, "txtScore", "txtScoreCoins");
         (v.txtDistance, v.txtDistanceCoins) = Row(ui, "txtDistance", "txtDistanceCoins");
@@ -138,14 +124,11 @@ static class MapUi
         (v.txtErrorRoadTime, v.txtErrorRoadCoins) = Row(ui, "txtErrorRoadTime", "txtErrorRoadCoins");
         v.txtTotalCoins = B.Text("txtTotalCoins", B.Go("row", ui).transform, "");
         Transform o = (v.imgOver = B.Add<Image>("imgOver", ui, false)).transform;
-        v.btnRestart = B.Button("btnRestart", o);
-        v.btnMenu = B.Button("btnMenu", o);
+        B.Put(v, o, "btnRestart", "btnMenu");
 
         GameObject r = B.Go("RatePanel");
         B.Text("txtRate", r.transform, "ENJOYING THE RIDE? RATE US!");
-        RatePanel rate = r.AddComponent<RatePanel>();
-        rate.btnRate = B.Button("btnRate", r.transform);
-        rate.btnCanel = B.Button("btnCanel", r.transform);
+        B.Put(r.AddComponent<RatePanel>(), r.transform, "btnRate", "btnCanel");
         v.rate = B.Prefab(r);
         B.Fill(v, B.Go("Unused", ui, false).transform);
     }

@@ -23,18 +23,17 @@ static class StartScene
         canvas.gameObject.AddComponent<CanvasScaler>();
 
         MenuViewPresenter menu = B.Add<MenuViewPresenter>("MenuView", canvas);
-        menu.UIGameObject = B.Go("UIGameObject", menu.transform);
+        Transform ui = B.Ui(menu);
         menu.go = B.Go("go", menu.transform, false);
         B.Text("txtLoading", menu.go.transform, "LOADING...");
         menu.bigGiftPanel = B.Add<BigGiftPanel>("BigGiftPanel", canvas, false);
         menu.bigGiftPanel.iapname = "special.offer";
         B.Text("txtOffer", menu.bigGiftPanel.transform, "SPECIAL OFFER: ALL CARS, NO ADS");
         B.Fill(menu.bigGiftPanel);
-        B.Fill(menu, menu.UIGameObject.transform);
+        B.Fill(menu, ui);
 
         ShareViewPresenter share = B.Add<ShareViewPresenter>("ShareView", canvas);
-        share.UIGameObject = B.Go("UIGameObject", share.transform, false);
-        B.Fill(share, share.UIGameObject.transform);
+        B.Fill(share, B.Ui(share, false));
 
         StartMove car = B.Add<StartMove>("StartMove", null);
         car.wheel = new Transform[4];

@@ -31,11 +31,7 @@ namespace UnityEngine
         public bool isPlaying => playing && (loop || Elapsed < Length) || Time.unscaledTime < oneShotEnd;
 
         // Playback position in seconds; set before Play to start part-way through the clip.
-        public float time
-        {
-            get => !playing ? offset : loop && Length > 0f ? Elapsed % Length : Mathf.Min(Elapsed, Length);
-            set { offset = value; startTime = Time.unscaledTime; }
-        }
+        public float time { set { offset = value; startTime = Time.unscaledTime; } }
 
         public void Play()
         {

@@ -1,6 +1,4 @@
 // Stand-in for Unity's Component: the part of a GameObject every component shares.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -12,9 +10,6 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }

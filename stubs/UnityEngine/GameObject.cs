@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject: components, activity, tags, Find.
+// Stand-in for Unity's GameObject: components, activity, tags.
 using System;
 using System.Collections.Generic;
 
@@ -7,20 +7,18 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal List<Component> comps = new List<Component>();
-        internal bool active = true, keep, prefab;
+        internal bool active = true, keep, prefab, pending;
         public Transform transform { get; private set; }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public override string name { get; set; }
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { go = this };
             comps.Add(transform);
             Engine.roots.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         public GameObject gameObject => this;
@@ -40,11 +38,12 @@ namespace UnityEngine
         public bool CompareTag(string t) => tag == t;
 
         // This object and all below it, depth first.
-        internal IEnumerable<GameObject> Tree()
+        internal List<GameObject> Tree(List<GameObject> l = null)
         {
-            yield return this;
-            foreach (var c in transform.children.ToArray())
-                foreach (var g in c.go.Tree()) yield return g;
+            l ??= new List<GameObject>();
+            l.Add(this);
+            foreach (var c in transform.children) c.go.Tree(l);
+            return l;
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -66,9 +65,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (var c in comps) if (c is T t && !c.destroyed) return t; return default; }
-        public Component GetComponent(Type type) { foreach (var c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in comps) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { var a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var l = new List<T>();
@@ -81,13 +78,6 @@ namespace UnityEngine
         {
             for (var t = transform; t != null; t = t.par) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
             return default;
-        }
-
-        // The first active scene object of that name.
-        public static GameObject Find(string name)
-        {
-            foreach (var g in Engine.Live()) if (g.name == name && g.activeInHierarchy) return g;
-            return null;
         }
     }
 }

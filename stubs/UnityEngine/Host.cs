@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -17,7 +16,6 @@ namespace UnityEngine
         public static void MarkPrefab(GameObject go) { foreach (var g in go.Tree()) g.prefab = true; }
         public static void Step(float seconds) => Engine.Step(seconds);
         public static IEnumerable<GameObject> LiveObjects => Engine.Live();
-        public static string ActiveSceneName => SceneManager.GetActiveScene().name;
 
         public static void Focus(bool hasFocus)
         {
@@ -34,7 +32,7 @@ namespace UnityEngine
         // As the event system does: the first object upwards from go with an enabled handler gets the event.
         static void Pointer<T>(GameObject go, Vector2 pos, Vector2 delta, Action<T, PointerEventData> send)
         {
-            var data = new PointerEventData(null) { position = pos, delta = delta };
+            var data = new PointerEventData { position = pos, delta = delta };
             for (var t = go.transform; t != null; t = t.parent)
             {
                 bool hit = false;
@@ -47,15 +45,15 @@ namespace UnityEngine
 
     internal enum Msg
     {
-        Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy,
+        Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable,
         OnTriggerEnter, OnTriggerExit, OnCollisionEnter, OnCollisionExit, OnTriggerEnter2D, OnApplicationFocus, OnApplicationPause
     }
 
     internal static class Engine
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        internal static readonly List<Object> toDestroy = new List<Object>();
-        internal static readonly List<(float at, Object obj)> timed = new List<(float, Object)>();
+        internal static readonly List<GameObject> toDestroy = new List<GameObject>();
+        internal static readonly List<(float at, GameObject obj)> timed = new List<(float, GameObject)>();
         internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         internal static int active = -1, next = -1;
         internal static AsyncOperation loading;
@@ -67,10 +65,9 @@ namespace UnityEngine
         internal static List<GameObject> Live()
         {
             var l = new List<GameObject>();
-            foreach (var r in roots.ToArray()) if (!r.prefab && !r.destroyed) Add(r, l);
+            foreach (var r in roots.ToArray()) if (!r.prefab && !r.destroyed) r.Tree(l);
             return l;
         }
-        static void Add(GameObject g, List<GameObject> l) { l.Add(g); foreach (var c in g.transform.children) Add(c.go, l); }
 
         internal static List<Behaviour> Behaviours()
         {
@@ -79,7 +76,7 @@ namespace UnityEngine
             return l;
         }
 
-        internal static bool Dead(Component c) => c.destroyed || c.pending || c.go.pending;
+        internal static bool Dead(Component c) => c.destroyed || c.go.pending;
         internal static bool Ticks(Behaviour b) => b.live && !Dead(b);
 
         // Brings the behaviours below root in line with their activity: Awake on first activation,
@@ -87,9 +84,7 @@ namespace UnityEngine
         internal static void Sync(GameObject root)
         {
             if (root.prefab || building || root.destroyed) return;
-            var l = new List<GameObject>();
-            Add(root, l);
-            foreach (var g in l)
+            foreach (var g in root.Tree())
                 foreach (var c in g.comps.ToArray())
                     if (c is Behaviour b && !b.destroyed)
                     {
@@ -159,7 +154,6 @@ namespace UnityEngine
         {
             WaitForSeconds _ => time >= c.until,
             AsyncOperation a => a.isDone,
-            Coroutine o => o.done,
             _ => true
         };
 
@@ -171,7 +165,7 @@ namespace UnityEngine
             time += dt;
             unscaledTime += seconds;
             fixedAcc += dt;
-            while (Time.fixedDeltaTime > 0 && fixedAcc >= Time.fixedDeltaTime - 1e-6)
+            while (fixedAcc >= Time.fixedDeltaTime - 1e-6)
             {
                 fixedAcc -= Time.fixedDeltaTime;
                 inFixed = true;
@@ -205,37 +199,19 @@ namespace UnityEngine
             return bs;
         }
 
-        internal static void Kill(Object o)
+        internal static void Kill(GameObject g)
         {
-            if (o.destroyed) return;
-            if (o is GameObject g)
+            if (g.destroyed) return;
+            var l = g.Tree();
+            foreach (var x in l) x.pending = true;
+            foreach (var x in l) foreach (var c in x.comps.ToArray()) if (c is Behaviour b && b.live) { b.live = false; Call(b, Msg.OnDisable); }
+            foreach (var x in l)
             {
-                var l = new List<GameObject>();
-                Add(g, l);
-                foreach (var x in l) x.pending = true;
-                foreach (var x in l) foreach (var c in x.comps.ToArray()) if (c is Behaviour b && b.live) { b.live = false; Call(b, Msg.OnDisable); }
-                foreach (var x in l) foreach (var c in x.comps.ToArray()) if (c is Behaviour b && b.awoken && !c.destroyed) Call(b, Msg.OnDestroy);
-                foreach (var x in l)
-                {
-                    x.destroyed = true;
-                    foreach (var c in x.comps) { c.destroyed = true; if (c is MonoBehaviour m) m.StopAllCoroutines(); }
-                }
-                var p = g.transform.par;
-                if (p != null) p.children.Remove(g.transform); else roots.Remove(g);
+                x.destroyed = true;
+                foreach (var c in x.comps) { c.destroyed = true; if (c is MonoBehaviour m) m.StopAllCoroutines(); }
             }
-            else if (o is Component c && !(c is Transform))
-            {
-                c.pending = true;
-                if (c is Behaviour b)
-                {
-                    if (b.live) { b.live = false; Call(b, Msg.OnDisable); }
-                    if (b.awoken) Call(b, Msg.OnDestroy);
-                }
-                if (c is MonoBehaviour m) m.StopAllCoroutines();
-                c.destroyed = true;
-                c.go.comps.Remove(c);
-            }
-            else if (!(o is Component)) o.destroyed = true;
+            var p = g.transform.par;
+            if (p != null) p.children.Remove(g.transform); else roots.Remove(g);
         }
 
         // Destroys every root not kept by DontDestroyOnLoad, builds the scene, then wakes it.

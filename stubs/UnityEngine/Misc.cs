@@ -20,15 +20,14 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 854;
-        public static int height { get; set; } = 480;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int width => 854;
+        public static int height => 480;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Application
@@ -36,7 +35,7 @@ namespace UnityEngine
         // The installed package and the save folder, as the host reports them.
         public static string identifier { get; set; } = "com.real.traffic.racing.car.sun";
         public static string persistentDataPath { get; set; } = ".";
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { get; set; }
         public static bool quitRequested;
         public static List<string> openedURLs = new List<string>();
         public static void Quit() => quitRequested = true;

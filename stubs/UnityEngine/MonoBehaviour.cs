@@ -28,7 +28,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal IEnumerator first;
         internal string name;
         internal object wait;
         internal int frame;
@@ -54,8 +53,8 @@ namespace UnityEngine
 
         Coroutine Begin(IEnumerator e, string n)
         {
-            if (!go.activeInHierarchy || pending || destroyed) return null;
-            var c = new Coroutine { first = e, name = n };
+            if (!go.activeInHierarchy || destroyed) return null;
+            var c = new Coroutine { name = n };
             c.stack.Push(e);
             routines.Add(c);
             Engine.Resume(this, c);
@@ -63,8 +62,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { foreach (var c in routines.ToArray()) if (c.name == methodName) Stop(c); }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in routines.ToArray()) if (c.first == routine) Stop(c); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Stop(routine); }
         public void StopAllCoroutines() { foreach (var c in routines.ToArray()) Stop(c); }
         void Stop(Coroutine c) { c.done = true; routines.Remove(c); }
     }

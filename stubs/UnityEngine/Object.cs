@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static int lastId;
         readonly int id = ++lastId;
-        internal bool destroyed, pending;
+        internal bool destroyed;
         public virtual string name { get; set; }
         public int GetInstanceID() => id;
 
@@ -27,20 +27,14 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().Name + ")";
 
         // Takes effect at the end of the frame; from now on the object gets no more frame messages.
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
             if (!obj || obj.pending) return;
-            obj.pending = true;
-            if (obj is GameObject go) foreach (var g in go.Tree()) g.pending = true;
+            foreach (var g in obj.Tree()) g.pending = true;
             Engine.toDestroy.Add(obj);
         }
-        public static void Destroy(Object obj, float t) { if (obj) Engine.timed.Add((Time.time + t, obj)); }
-        public static void DestroyImmediate(Object obj) { if (obj) Engine.Kill(obj); }
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            var go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keep = true;
-        }
+        public static void Destroy(GameObject obj, float t) { if (obj) Engine.timed.Add((Time.time + t, obj)); }
+        public static void DontDestroyOnLoad(GameObject obj) => obj.transform.root.gameObject.keep = true;
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? (Object)a.GetValue(0) : null; }
@@ -53,46 +47,26 @@ namespace UnityEngine
             {
                 if (go.pending || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) l.Add(go);
-                foreach (var c in go.comps) if (type.IsInstanceOfType(c) && !c.pending) l.Add(c);
+                foreach (var c in go.comps) if (type.IsInstanceOfType(c)) l.Add(c);
             }
             var a = (Object[])Array.CreateInstance(type, l.Count);
             l.CopyTo(a);
             return a;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Copy(original, null, false, default, default);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Copy(original, parent, false, default, default);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            var c = (T)Copy(original, null, false, default, default);
-            Tr(c).SetParent(parent, worldPositionStays);
-            return c;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Copy(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Copy(original, parent, true, position, rotation);
-        public static Object Instantiate(Object original) => Copy(original, null, false, default, default);
-        public static Object Instantiate(Object original, Transform parent) => Copy(original, parent, false, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Copy(original, null, true, position, rotation);
-
-        static Transform Tr(Object o) => o is GameObject g ? g.transform : ((Component)o).transform;
+        public static GameObject Instantiate(GameObject original) => Copy(original, null, false, default, default);
+        public static GameObject Instantiate(GameObject original, Transform parent) => Copy(original, parent, false, default, default);
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Copy(original, null, true, position, rotation);
 
         // Deep-copies the hierarchy of original; references into it are pointed at the copy's own objects.
-        static Object Copy(Object original, Transform parent, bool place, Vector3 pos, Quaternion rot)
+        static GameObject Copy(GameObject src, Transform parent, bool place, Vector3 pos, Quaternion rot)
         {
-            var src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                var o = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, o, original.GetType(), new Dictionary<object, object>(ReferenceEqualityComparer.Instance), true);
-                o.name = original.name + "(Clone)";
-                return o;
-            }
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var copy = CopyTree(src, map);
             foreach (var kv in new List<KeyValuePair<object, object>>(map))
                 if (kv.Key is Component c && !(c is Transform))
                 {
-                    CopyFields(c, kv.Value, c.GetType(), map, false);
+                    CopyFields(c, kv.Value, c.GetType(), map);
                     if (c is Behaviour b) ((Behaviour)kv.Value).on = b.on;
                 }
             copy.name = src.name + "(Clone)";
@@ -101,7 +75,7 @@ namespace UnityEngine
             if (place) { t.position = pos; t.rotation = rot; }
             else if (parent == null && src.transform.parent != null) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
             Engine.Sync(copy);
-            return original is GameObject ? copy : (Object)map[original];
+            return copy;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
@@ -142,12 +116,12 @@ namespace UnityEngine
         static bool Plain(Type t) => !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false)
             && !(t.Namespace ?? "").StartsWith("System");
 
-        static void CopyFields(object src, object dst, Type t, Dictionary<object, object> map, bool all)
+        static void CopyFields(object src, object dst, Type t, Dictionary<object, object> map)
         {
             for (; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour)
                 && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
             {
-                bool whole = all || IsEngine(t);
+                bool whole = IsEngine(t);
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (Serialized(f, whole)) f.SetValue(dst, CopyValue(f.GetValue(src), map));
             }
@@ -183,7 +157,7 @@ namespace UnityEngine
             var o = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
                 ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             map[v] = o;
-            CopyFields(v, o, t, map, IsEngine(t));
+            CopyFields(v, o, t, map);
             return o;
         }
     }

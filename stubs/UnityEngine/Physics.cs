@@ -11,7 +11,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => go.GetComponentInParent<Rigidbody>();
         internal virtual bool Box(out Vector3 min, out Vector3 max) { min = max = default; return false; }
@@ -44,24 +43,19 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 offset { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider.gameObject;
+        public GameObject gameObject => (collider.attachedRigidbody ?? (Component)collider).gameObject;
         public Transform transform => gameObject.transform;
     }
 
     public struct RaycastHit
     {
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Collider collider { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public struct LayerMask
@@ -77,7 +71,7 @@ namespace UnityEngine
         static Dictionary<(int, int), (Component a, Component b, bool trig)> touching = new Dictionary<(int, int), (Component, Component, bool)>();
 
         static bool On(Component c) => c && !Engine.Dead(c) && !c.go.prefab && c.go.activeInHierarchy
-            && (c is Collider k ? k.enabled : ((Behaviour)c).enabled);
+            && (c is Collider || ((Behaviour)c).enabled);
 
         // One physics step: pairs with a rigidbody on either side (any 2D pair with a trigger) send enter and exit.
         internal static void Step()
@@ -88,7 +82,7 @@ namespace UnityEngine
                     if (c is BoxCollider k && On(k)) { k.Box(out var min, out var max); all.Add((k, k.attachedRigidbody, min, max)); }
                     else if (c is BoxCollider2D p && On(p))
                     {
-                        Vector2 m = (Vector2)p.transform.position + p.offset, h = Vector2.Scale(p.size, p.transform.lossyScale) * 0.5f;
+                        Vector2 m = p.transform.position, h = Vector2.Scale(p.size, p.transform.lossyScale) * 0.5f;
                         all.Add((p, null, m - h, m + h));
                     }
             var now = new Dictionary<(int, int), (Component a, Component b, bool trig)>();
@@ -144,7 +138,7 @@ namespace UnityEngine
                             && t <= maxDistance && (!any || t < hitInfo.distance))
                         {
                             any = true;
-                            hitInfo = new RaycastHit { distance = t, point = origin + d * t, collider = k };
+                            hitInfo = new RaycastHit { distance = t };
                         }
             return any;
         }

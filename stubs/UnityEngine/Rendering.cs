@@ -25,30 +25,20 @@ namespace UnityEngine
     public class Cubemap : Texture { }
     public class Sprite : Object { }
 
-    // Keeps the properties set on it, by name.
+    // Keeps the colours set on it, by name; textures show on nothing here.
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Shader shader { get; set; }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-            textures = new Dictionary<string, Texture>(source.textures);
-        }
         public Color GetColor(string property) => colors.TryGetValue(property, out var c) ? c : Color.white;
         public void SetColor(string property, Color value) => colors[property] = value;
-        public Texture GetTexture(string property) => textures.TryGetValue(property, out var t) ? t : null;
-        public void SetTexture(string property, Texture value) => textures[property] = value;
+        public void SetTexture(string property, Texture value) { }
     }
 
     public class Renderer : Component
     {
-        Material[] shared = new Material[0];
-        public Material[] sharedMaterials { get => (Material[])shared.Clone(); set => shared = (Material[])value.Clone(); }
+        public Material[] sharedMaterials { get; set; } = new Material[0];
     }
 
     public class MeshRenderer : Renderer { }
@@ -60,7 +50,7 @@ namespace UnityEngine
 
     public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
 
-    // Keeps its parameters. IK goals only take effect on a posed skeleton, which there is none of here.
+    // Parameters and IK goals only take effect on an animated skeleton, which there is none of here.
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();

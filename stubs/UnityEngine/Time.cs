@@ -8,7 +8,7 @@ namespace UnityEngine
         public static float deltaTime => Engine.inFixed ? fixedDeltaTime : Engine.dt;
         public static float unscaledDeltaTime => Engine.udt;
         public static float unscaledTime => (float)Engine.unscaledTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1f;
     }
 }

@@ -1,12 +1,9 @@
 // Stand-in for Unity's Transform and RectTransform: hierarchy and local/world placement.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform par;
         internal List<Transform> children = new List<Transform>();
@@ -18,7 +15,6 @@ namespace UnityEngine
         public Transform root => par == null ? this : par.root;
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public Vector3 position
         {
@@ -40,9 +36,9 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
-            return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
+            return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         }
+        static Vector3 Div(Vector3 v, Vector3 s) => new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -55,8 +51,7 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                Vector3 ps = par == null ? Vector3.one : par.lossyScale;
-                localScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
+                localScale = Div(scale, par == null ? Vector3.one : par.lossyScale);
             }
             if (was != go.activeInHierarchy) Engine.Sync(go);
         }
@@ -97,20 +92,11 @@ namespace UnityEngine
         }
         public Transform FindChild(string n) => Find(n);
 
-        public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(Vector3 v, Space s) => position += s == Space.Self ? rotation * v : v;
-        public void Translate(float x, float y, float z, Space s = Space.Self) => Translate(new Vector3(x, y, z), s);
-        public void Rotate(Vector3 e, Space s = Space.Self)
-        {
-            if (s == Space.Self) localRotation = localRotation * Quaternion.Euler(e);
-            else rotation = Quaternion.Euler(e) * rotation;
-        }
-        public void Rotate(float x, float y, float z, Space s = Space.Self) => Rotate(new Vector3(x, y, z), s);
-        public void Rotate(Vector3 axis, float angle, Space s = Space.Self)
-        {
-            if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
+        // In the object's own space, as Unity's default is.
+        public void Translate(Vector3 v) => position += rotation * v;
+        public void Rotate(Vector3 e) => localRotation *= Quaternion.Euler(e);
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void Rotate(Vector3 axis, float angle) => localRotation *= Quaternion.AngleAxis(angle, axis);
     }
 
     public class RectTransform : Transform

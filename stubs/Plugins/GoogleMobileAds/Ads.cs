@@ -13,16 +13,10 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public int Width, Height;
-        public AdSize(int width, int height) { Width = width; Height = height; }
+        public static readonly AdSize Banner = new AdSize();
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     // What interstitial and rewarded ads share: one load at a time, then one show per load.
     public abstract class FullScreenAd
@@ -81,7 +75,7 @@ namespace GoogleMobileAds.Api
         {
             Show("admob rewarded", () =>
             {
-                if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
+                if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
             });
         }
     }
