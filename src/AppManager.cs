@@ -53,7 +53,7 @@ public class AppManager
         AdsManager.ShowFullAds(() =>
         {
             action();
-            SceneManager.LoadScene(MapManager.Instance.currentMap.MapName);
+            SceneManager.LoadSceneAsync(MapManager.Instance.currentMap.MapName);
         });
     }
 

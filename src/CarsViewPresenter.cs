@@ -176,7 +176,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
     {
         btnShare.gameObject.SetActive(true);
         btnRate.gameObject.SetActive(true);
-        imgbottomUnLocked.gameObject.SetActive(true);
+        imgbottomUnLocked.gameObject.SetActive(!CarManager.Instance.CurrentCar.Locked);
         imgData.gameObject.SetActive(true);
         btnPreCar.gameObject.SetActive(true);
         btnNextCar.gameObject.SetActive(true);
@@ -377,7 +377,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         }
 
 
-        if (CarManager.Instance.CurrentCar.AccMax)
+        if (CarManager.Instance.CurrentCar.AllMax)
         {
             SoundManager.Instance.PlayAudio("NoUse");
             return;
@@ -524,7 +524,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
             SoundManager.Instance.PlayAudio("NoUse");
             return;
         }
-        if (CarManager.Instance.CurrentCar.AllMax)
+        if (CarManager.Instance.CurrentCar.AccMax)
         {
             SoundManager.Instance.PlayAudio("NoUse");
             return;

@@ -129,6 +129,7 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
         if (imgType.gameObject.activeSelf)
         {
             imgScene.gameObject.SetActive(true);
+            txtBiaoTi.text = "MAP SELECTION";
             imgType.gameObject.SetActive(false);
         }
         else

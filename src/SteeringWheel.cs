@@ -60,6 +60,6 @@ public class SteeringWheel : MonoBehaviour, IPointerDownHandler, IDragHandler, I
 
     float AngleOf(Vector2 pos)
     {
-        return (float)System.Math.Atan2(pos.y - transform.position.y, pos.x - transform.position.x) * Mathf.Rad2Deg;
+        return Mathf.Atan2(pos.y - transform.position.y, pos.x - transform.position.x) * Mathf.Rad2Deg;
     }
 }

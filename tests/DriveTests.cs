@@ -22,6 +22,7 @@ static class World
             if (fresh)
             {
                 Application.persistentDataPath = Game.NewData();
+                Application.identifier = "com.real.traffic.racing.car.sun";
                 Host.RegisterScene("Start", Builder("StartScene"));
             }
             Host.RegisterScene("Garage", Builder("GarageScene"));
@@ -95,7 +96,7 @@ public class DriveTests
         Assert.DoesNotContain("txtDistance: 0.00\n", s[0]);
         Assert.Contains("txtCurrentSpeed: 130\n", s[1]);
         Assert.Contains("[played] dq\n", s[1]);
-        Assert.Contains("txtCurrentSpeed: 81\n", s[2]);
+        Assert.Contains("txtCurrentSpeed: 80\n", s[2]);
         Assert.Contains("[played] Car_Horn2\n", s[2]);
         Assert.Contains("[playing] Skid\n", s[2]);
     }
@@ -133,7 +134,7 @@ public class DriveTests
     public void TimerRunsDownPickupsAddTimeAndZeroEndsTheRun()
     {
         string[] s = Game.Shows(Game.Run(To(0, 2) + Begin + string.Concat(Enumerable.Repeat("show\nwait 5\n", 16)) + "show\n"));
-        Assert.Contains("txtTime: 58\n", s[0]);
+        Assert.Contains("txtTime: 57\n", s[0]);
         // Shown every 5 s: more than 12 shows with the clock means a run longer than its 60 s.
         Assert.True(s.Count(x => x.Contains("txtTime:")) > 12);
         Assert.Contains("[button] btnRestart\n", s.Last());

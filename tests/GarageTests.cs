@@ -61,16 +61,19 @@ public class GarageTests
     public void UpgradesGoALevelAtATimeOrToMaxAndRefuseLockedCarsAndTooFewCoins()
     {
         string[] s = Run("tap btnNextCar\ntap btnUp\nshow\ntap btnPreCar\ntap btnUp\n" +
-            "tap btnUpSpeed\ntap btnUpSpeed\ntap btnUpSpeed\nshow\ntap btnFree\nwait 1\ntap btnGetFree\nwait 1\ntap btnToMax\nshow\n");
+            "tap btnUpAcc\ntap btnUpAcc\ntap btnUpAcc\nshow\ntap btnFree\nwait 1\ntap btnUpAcc\ntap btnUpAcc\nshow\n" +
+            "tap btnGetFree\nwait 1\ntap btnGetFree\nwait 1\ntap btnToMax\nshow\n");
         Assert.Contains("[played] error\n", s[0]);
         Assert.DoesNotContain("txtSpeedLevel", s[0]);
-        Assert.Contains("txtSpeedLevel: Lv3\ntxtSpeed2: 122\ntxtNextSpeed: 128\n", s[1]);
+        Assert.Contains("txtAccLevel: Lv3\ntxtAcc2: 5\ntxtNextAcc: 5.5\n", s[1]);
         Assert.Contains("txtPlayerCoin: 500\n", s[1]);
         Assert.Contains("txtMessageTanKuang", s[1]);
-        Assert.Contains("txtPlayerCoin: 500\n", s[2]);
-        Assert.Contains("txtSpeedLevel: Max\ntxtSpeed2: 128\n", s[2]);
-        Assert.Contains("txtFuelLevel: Max\n", s[2]);
-        Assert.DoesNotContain("[button] btnUpSpeed", s[2]);
+        Assert.Contains("txtAccLevel: Max\ntxtAcc2: 5.5\ntxtBrakeLevel: Lv1\n", s[2]);
+        Assert.Contains("txtPlayerCoin: 2500\n", s[3]);
+        Assert.Contains("txtSpeedLevel: Max\ntxtSpeed2: 128\ntxtAccLevel", s[3]);
+        Assert.Contains("txtFuelLevel: Max\n", s[3]);
+        Assert.DoesNotContain("UpCoins", s[3]);
+        Assert.DoesNotContain("[button] btnUpSpeed", s[3]);
     }
 
     [Fact]
@@ -116,18 +119,19 @@ public class GarageTests
     [Fact]
     public void DraggingTheViewHidesTheControlsUntilLetGo()
     {
-        string[] s = Run("drag GarageCamera 40 0\nshow\nup GarageCamera\nshow\n");
+        string[] s = Run("tap btnNextCar\ndrag GarageCamera 40 0\nshow\nup GarageCamera\nshow\n");
         Assert.DoesNotContain("btnNextCar", s[0]);
         Assert.DoesNotContain("txtSpeed", s[0]);
         Assert.Contains("[button] btnNextCar\n", s[1]);
-        Assert.Contains("txtSpeed: 110\n", s[1]);
+        Assert.Contains("txtBuy: UNLOCK\n", s[1]);
+        Assert.DoesNotContain("OWNED", s[1]);
     }
 
     [Fact]
     public void MapsArePickedAndUnlockedAndModesShowTheirBestScores()
     {
         string ads = string.Concat(Enumerable.Repeat("tap btnLocked3\nwait 1\n", 5));
-        string[] s = Run("tap btnNext\ntap btnMap1\ntap btnLocked2\nshow\n" + ads + "show\ntap btnNext\nshow\ntap btnBack\ntap btnBack\nshow\n");
+        string[] s = Run("tap btnNext\ntap btnMap1\ntap btnLocked2\nshow\n" + ads + "show\ntap btnNext\nshow\ntap btnBack\nshow\ntap btnBack\nshow\n");
         Assert.Contains("txtMap1: DESERT\ntxtPicked: PICKED\n", s[0]);
         Assert.Contains("txtMapCoins2: 20000\n", s[0]);
         Assert.Contains("txtMessageTanKuang", s[0]);
@@ -136,15 +140,17 @@ public class GarageTests
         Assert.Contains("txtBiaoTi: MODE SELECTION\n", s[2]);
         Assert.Contains("txtMode0: ONE WAY\ntxtBest0: 0\ntxtPicked: PICKED\n", s[2]);
         Assert.Contains("txtBest2: 0\n", s[2]);
-        Assert.Contains("txtSpeed: 110\n", s[3]);
+        Assert.Contains("txtBiaoTi: MAP SELECTION\n", s[3]);
+        Assert.Contains("txtSpeed: 110\n", s[4]);
     }
 
     [Fact]
     public void PlayLoadsTheChosenMapInTheChosenMode()
     {
-        string s = Run("tap btnNext\ntap btnMap1\ntap btnNext\ntap btnType2\ntap btnPlay\nwait 3\nshow\n")[0];
-        Assert.StartsWith("Desert\n", s);
-        Assert.Contains("txtTime: ", s);
+        string[] s = Run("tap btnNext\ntap btnMap1\ntap btnNext\ntap btnType2\ntap btnPlay\nwait 1.05\nshow\nwait 2\nshow\n");
+        Assert.Contains("txtLoading: LOADING...\n", s[0]);
+        Assert.StartsWith("Desert\n", s[1]);
+        Assert.Contains("txtTime: ", s[1]);
     }
 
     [Fact]

@@ -25,6 +25,7 @@ public class PiecesTests
             if (SceneManager.GetActiveScene().buildIndex < 0)
             {
                 Application.persistentDataPath = Game.NewData();
+                Application.identifier = "com.real.traffic.racing.car.sun";
                 Host.RegisterScene("Start", (Action)Delegate.CreateDelegate(typeof(Action), Type.GetType("StartScene, example").GetMethod("Build")));
                 Host.LoadFirstScene();
             }

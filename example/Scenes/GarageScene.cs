@@ -70,7 +70,7 @@ static class GarageScene
         foreach (string s in new[] { "Speed", "Acc", "Brake", "Fuel" })
         {
             Transform row = B.Go(s + "Row", up).transform;
-            B.Put(v, row, "txt" + s + "Level", "txt" + s + "2", "imgMax" + s, "txtNext" + s, "btnUp" + s, "txt" + s + "UpCoins", "up" + s);
+            B.Put(v, B.Put(v, row, "txt" + s + "Level", "txt" + s + "2", "imgMax" + s, "up" + s, "btnUp" + s), "txtNext" + s, "txt" + s + "UpCoins");
             row.Find("up" + s).gameObject.SetActive(false);
         }
         B.Put(v, up, "txtToMax", "btnToMax");

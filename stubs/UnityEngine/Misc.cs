@@ -33,7 +33,7 @@ namespace UnityEngine
     public static class Application
     {
         // The installed package and the save folder, as the host reports them.
-        public static string identifier { get; set; } = "com.real.traffic.racing.car.sun";
+        public static string identifier { get; set; }
         public static string persistentDataPath { get; set; } = ".";
         public static int targetFrameRate { get; set; }
         public static bool quitRequested;
