@@ -17,17 +17,9 @@ static class World
         if (!booted)
         {
             booted = true;
-            // The Start scene boots the game unless another test has booted it already.
-            bool fresh = SceneManager.GetActiveScene().buildIndex < 0;
-            if (fresh)
-            {
-                Application.persistentDataPath = Game.NewData();
-                Application.identifier = "com.real.traffic.racing.car.sun";
-                Host.RegisterScene("Start", Builder("StartScene"));
-            }
+            Boot();
             Host.RegisterScene("Garage", Builder("GarageScene"));
             foreach (string scene in new[] { "City", "Desert", "Snow", "Hollywood" }) Host.RegisterScene(scene, Builder("MapScene"));
-            if (fresh) Host.LoadFirstScene();
         }
         PlayerManager p = PlayerManager.Instance;
         p.PlayGameNum = 2;
@@ -44,6 +36,17 @@ static class World
         for (int i = 0; i < 400 && !gc.start; i++) Host.Step(Frame);
         Host.Step(Frame);
         return gc;
+    }
+
+    // The Start scene boots the game, as scene 0 on a fresh save folder with the game's own package
+    // installed, unless another test has booted it already.
+    public static void Boot()
+    {
+        if (SceneManager.GetActiveScene().buildIndex >= 0) return;
+        Application.persistentDataPath = Game.NewData();
+        Application.identifier = "com.real.traffic.racing.car.sun";
+        Host.RegisterScene("Start", Builder("StartScene"));
+        Host.LoadFirstScene();
     }
 
     public static void Step(float seconds)

@@ -14,21 +14,14 @@ public class PiecesTests
     static Action build;
     static bool registered;
 
-    // Loads the Pieces scene made by b. If nothing has booted the game in this process yet, the
-    // Start scene does it first (as scene 0, on a fresh save folder), so the kept GameContext is the
+    // Loads the Pieces scene made by b, once the game is booted, so the kept GameContext is the
     // game's own.
     static void Load(Action b)
     {
         if (!registered)
         {
             registered = true;
-            if (SceneManager.GetActiveScene().buildIndex < 0)
-            {
-                Application.persistentDataPath = Game.NewData();
-                Application.identifier = "com.real.traffic.racing.car.sun";
-                Host.RegisterScene("Start", (Action)Delegate.CreateDelegate(typeof(Action), Type.GetType("StartScene, example").GetMethod("Build")));
-                Host.LoadFirstScene();
-            }
+            World.Boot();
             Host.RegisterScene("Pieces", () => build());
         }
         // First an empty Pieces scene for 2 s, where what the last scene left pending (an ad's
