@@ -137,7 +137,8 @@ public class AdsBehaviour : MonoBehaviour {
     public void showAllAdsFromFocus()
     {
         // Every show call sets lastTime, so regaining focus within 2 s of one shows no further ad.
-        if (Time.time-lastTime>=2)
+        // With ads removed, none shows.
+        if (!PlayerManager.Instance.RemoveAds && Time.time-lastTime>=2)
         {
             lastTime = Time.time;
             showAllAds(null);

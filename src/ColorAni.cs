@@ -13,6 +13,7 @@ public class ColorAni : MonoBehaviour {
     public void Show(Action AC)
     {
         gameObject.SetActive(true);
+        enabled = true;
 
         action = AC;
 
@@ -31,7 +32,7 @@ public class ColorAni : MonoBehaviour {
         }
         else
         {
-            // Only this component is disabled, not the GameObject. The callback runs once.
+            // Only this component is disabled, not the GameObject. The callback runs once a show.
             enabled = false;
 
             action.Invoke();

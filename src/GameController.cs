@@ -221,9 +221,9 @@ public class GameController
 	public void SetCameraParent ()
 	{
 		// Cycling wraps after index 1, so views 2 and 3 are reached only through InitPlayer or the
-		// indexed overload.
+		// indexed overload; from view 2 it goes on to 3, and wraps after the last.
 		currentCameraParentIndex++;
-		if (currentCameraParentIndex == 2) {
+		if (currentCameraParentIndex == 2 || currentCameraParentIndex == cameraParent.Count) {
 			currentCameraParentIndex = 0;
 		}
 		tran = cameraParent [currentCameraParentIndex];

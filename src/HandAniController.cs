@@ -106,6 +106,9 @@ public class HandAniController : MonoBehaviour {
             animator.SetIKPosition(AvatarIKGoal.RightFoot, IKPoints.rightFoot.position);
             animator.SetIKRotation(AvatarIKGoal.RightFoot, IKPoints.rightFoot.rotation);
 
+            animator.SetIKPosition(AvatarIKGoal.LeftFoot, IKPoints.leftFoot.position);
+            animator.SetIKRotation(AvatarIKGoal.LeftFoot, IKPoints.leftFoot.rotation);
+
         }
     }
 }

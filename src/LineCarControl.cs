@@ -174,6 +174,7 @@ public class LineCarControl : MonoBehaviour {
         }
         else {
             wheelTarget = transform.rotation * Quaternion.Euler(21, 0, steer * maxSteerAngle * -1);
+            steeringWheel.rotation = Quaternion.Lerp(steeringWheel.rotation, wheelTarget, Time.deltaTime * 3);
         }
         // Boost takes priority over pedals: speed rises 10 m/s per second and Fuel drains 1 per
         // second.
@@ -583,6 +584,7 @@ public class LineCarControl : MonoBehaviour {
         InputSystem.Instance.enabled = true;
         simpleColorCorrection.enabled = false;
         Body.transform.localPosition = Vector3.zero;
+        overZ = 0;
         rigi.isKinematic = false;
         collider.isTrigger = false;
         for (int i = 0; i < ts.Length; i++)

@@ -34,6 +34,7 @@ public class MapUnLockAni : MonoBehaviour {
             v2.y = a;
             UpRectTransform.sizeDelta = v2;
             a = Mathf.Lerp(tempDown.y, 0, timer / (0.5f / 0.5f)); ;
+            v2.x = tempDown.x;
             v2.y = a;
             DownRectTransform.sizeDelta = v2;
             if (timer > 0.5f / 0.5f)

@@ -109,6 +109,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter> {
             UIGameObject.SetActive(true);
             PanelBase<GameInfoViewPresenter>.Instance.HidePanel();
             PanelBase<GameViewPresenter>.Instance.HidePanel();
+            Show();
             ShowOver();
         });
     }

@@ -136,12 +136,15 @@ public class DriveTests
     [Fact]
     public void TimerRunsDownPickupsAddTimeAndZeroEndsTheRun()
     {
-        string[] s = Game.Shows(Game.Run(To(0, 2) + Begin + string.Concat(Enumerable.Repeat("show\nwait 5\n", 16)) + "show\n"));
+        string[] s = Game.Shows(Game.Run(To(0, 2) + Begin + string.Concat(Enumerable.Repeat("show\nwait 5\n", 16)) + "show\ntap btnMenu\nwait 1\nshow\n"));
         Assert.Contains("txtTime: 57\n", s[0]);
         // Shown every 5 s: more than 12 shows with the clock means a run longer than its 60 s.
         Assert.True(s.Count(x => x.Contains("txtTime:")) > 12);
-        Assert.Contains("[button] btnRestart\n", s.Last());
+        Assert.Contains("[button] btnRestart\n", s[^2]);
         Assert.DoesNotContain("txtCrashed", string.Concat(s));
+        // The run's coins are added.
+        int total = int.Parse(s[^2].Split("txtTotalCoins: ")[1].Split('\n')[0]);
+        Assert.Contains($"txtPlayerCoin: {2000 + total}\n", s.Last());
     }
 
     [Fact]
@@ -205,6 +208,18 @@ public class DriveTests
     }
 
     [Fact]
+    public void TheCameraButtonGoesOnFromASavedViewAndWrapsAfterTheLast()
+    {
+        SetManager.Instance.CameraType = 2;
+        GameController gc = World.Drive(ModeType.One);
+        SetManager.Instance.CameraType = 0;
+        gc.SetCameraParent();
+        Assert.Equal(3, gc.currentCameraParentIndex);
+        gc.SetCameraParent();
+        Assert.Equal(0, gc.currentCameraParentIndex);
+    }
+
+    [Fact]
     public void TimerLosesASecondEachSecondGainsFiveInAPickupAndEndsAtZero()
     {
         GameController gc = World.Drive(ModeType.Timer);
@@ -250,6 +265,15 @@ public class DriveTests
             World.Step(0.5f);
             Assert.True(GameMgr.Instance.over);
         }
+        // Crashing again after a revive slides the body back from the car as the first crash did.
+        float slide = car.Body.localPosition.z;
+        GameMgr.Instance.GameController.GetLife();
+        World.Step(4);
+        car.speed = 10;
+        Place(1.75f, car.transform.position.z + 6, 5, 180);
+        World.Step(0.5f);
+        Assert.True(GameMgr.Instance.over);
+        Assert.Equal(slide, car.Body.localPosition.z, 0);
     }
 
     [Fact]

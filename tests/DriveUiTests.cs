@@ -100,6 +100,23 @@ public class DriveUiTests
     }
 
     [Fact]
+    public void ReturningShowsNoAdOnceAdsAreRemoved()
+    {
+        World.Drive(ModeType.One);
+        System.Func<string, bool> answer = Billing.answer;
+        Billing.answer = pid => true;
+        try { GameContext.gameContext.DoIapPurchase("remove.ads", null); }
+        finally { Billing.answer = answer; }
+        World.Step(3);
+        AdLog.shown.Clear();
+        Host.Focus(false);
+        Host.Focus(true);
+        World.Step(1);
+        PlayerManager.Instance.RemoveAds = false;
+        Assert.Empty(AdLog.shown);
+    }
+
+    [Fact]
     public void PhotoModeFreezesTheGameUntilContinue()
     {
         string[] s = Game.Shows(Game.Run(To(0) + "down btnThrottleG\nwait 4\nshow\ntap btnJietu\nshow\ndown TouchRotate\ndrag TouchRotate 50 20\n"

@@ -376,7 +376,7 @@ public class PiecesTests
 
     // The coin burst, the image fade and the colour fade each end after one second: the burst
     // hides (and lasts a full second again when shown again), the fade clears Showing, the colour
-    // fade calls back once and stops.
+    // fade calls back once a show and stops.
     [Fact]
     public void CoinImageAndColourEffectsEndAfterASecond()
     {
@@ -397,16 +397,16 @@ public class PiecesTests
         {
             coin.gameObject.SetActive(true);
             fade.ShowAni();
-            if (round == 0) colour.Show(() => calls++);
+            colour.Show(() => calls++);
             Steps(20);
             Assert.Equal(0.525f, fade.img.color.a, 3);
-            if (round == 0) Assert.Equal(0.5f, colour.img.color.b, 3);
+            Assert.Equal(0.5f, colour.img.color.b, 3);
             Steps(19);
             Assert.True(coin.gameObject.activeSelf && fade.Showing);
             Assert.Equal(round, calls);
             Steps(2);
             Assert.False(coin.gameObject.activeSelf || fade.Showing);
-            Assert.Equal(1, calls);
+            Assert.Equal(round + 1, calls);
             Assert.False(colour.enabled);
         }
     }
