@@ -143,8 +143,7 @@ public class DriveTests
         Assert.Contains("[button] btnRestart\n", s[^2]);
         Assert.DoesNotContain("txtCrashed", string.Concat(s));
         // The run's coins are added.
-        int total = int.Parse(s[^2].Split("txtTotalCoins: ")[1].Split('\n')[0]);
-        Assert.Contains($"txtPlayerCoin: {2000 + total}\n", s.Last());
+        Assert.Equal(2000 + DriveUiTests.N(s[^2], "txtTotalCoins"), DriveUiTests.N(s.Last(), "txtPlayerCoin"));
     }
 
     [Fact]

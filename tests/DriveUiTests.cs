@@ -13,7 +13,7 @@ public class DriveUiTests
     // Drives on for whole seconds, closing any first-time tip as it comes.
     static string Drive(int seconds) => string.Concat(Enumerable.Repeat("wait 1\ntap btnOk\n", seconds));
 
-    static int N(string show, string name) => int.Parse(Regex.Match(show, "\n" + name + ": (\\d+)").Groups[1].Value);
+    internal static int N(string show, string name) => int.Parse(Regex.Match(show, "\n" + name + ": (\\d+)").Groups[1].Value);
 
     [Fact]
     public void CrashShowsTheDialogRevivesByAnAdThenEndsWithTheCoins()
