@@ -37,7 +37,7 @@ public class AdmobAds : MonoBehaviour
     {
         rewardBasedVideo = RewardBasedVideoAd.Instance;
 
-        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 
         // Load a video and show it once it's loaded.
         AdRequest request = new AdRequest.Builder().Build();
@@ -49,7 +49,7 @@ public class AdmobAds : MonoBehaviour
     /// Subscribed to OnAdRewarded, so it runs when the reward is earned. It grants through
     /// GameInterface, then requests the next video.
     /// </summary>
-    public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
+    public void HandleRewardBasedVideoRewarded(object sender, EventArgs args)
     {
         GameInterface.gameInterface.AddCoins(5000);
         AdRequest request = new AdRequest.Builder().Build();
@@ -79,8 +79,7 @@ public class AdmobAds : MonoBehaviour
     {
         try
         {
-            string adUnitId = BANNERID;
-            _bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+            _bannerView = new BannerView(BANNERID, AdSize.Banner, AdPosition.Bottom);
 
             AdRequest adRequest = new AdRequest.Builder()
                 .Build();
@@ -250,7 +249,7 @@ public class AdmobAds : MonoBehaviour
         AdRequest adRequest = new AdRequest.Builder()
             .Build();
         interstitial.LoadAd(adRequest);
-        interstitial.OnAdClosed += HandleOnAdOpened;
+        interstitial.OnAdClosed += HandleOnAdClosed;
     }
 
     public void loadAdMobInterstitial2()
@@ -259,7 +258,7 @@ public class AdmobAds : MonoBehaviour
         AdRequest adRequest = new AdRequest.Builder()
             .Build();
         interstitial2.LoadAd(adRequest);
-        interstitial2.OnAdClosed += HandleOnAdOpened;
+        interstitial2.OnAdClosed += HandleOnAdClosed;
     }
 
     public void loadAdMobInterstitial0()
@@ -268,7 +267,7 @@ public class AdmobAds : MonoBehaviour
         AdRequest adRequest = new AdRequest.Builder()
             .Build();
         interstitial0.LoadAd(adRequest);
-        interstitial0.OnAdClosed += HandleOnAdOpened;
+        interstitial0.OnAdClosed += HandleOnAdClosed;
     }
 
 
@@ -293,7 +292,7 @@ public class AdmobAds : MonoBehaviour
                 {
                     if (OnEventTrg != null)
                     {
-                        // The flag is cleared first so HandleOnAdOpened does not run the action a
+                        // The flag is cleared first so HandleOnAdClosed does not run the action a
                         // second time.
                         bShowAdmobIng = false;
 
@@ -310,7 +309,7 @@ public class AdmobAds : MonoBehaviour
 
     }
 
-    public void HandleOnAdOpened(object sender, EventArgs args)
+    public void HandleOnAdClosed(object sender, EventArgs args)
     {
         if (bShowAdmobIng)
         {
@@ -320,7 +319,7 @@ public class AdmobAds : MonoBehaviour
                 // the action.
                 bShowAdmobIng = false;
                 OnEventTrg.Invoke();
-                Debug.Log("HandleOnAdOpened +OnEventTrg");
+                Debug.Log("HandleOnAdClosed +OnEventTrg");
             }
         }
     }

@@ -132,8 +132,8 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
 
         //让独立屏幕还是正常显示
 
-        float curW = 854;
-        float curH = 480;
+        float designW = 854;
+        float designH = 480;
 
         float w = 0;
         float h = 0;
@@ -142,12 +142,12 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         w = Screen.width;
         h = Screen.height;
 
-        float d = curW / curH;
-        float d2 = w / h;
+        float designAspect = designW / designH;
+        float screenAspect = w / h;
 
-        if (d2 < d)
+        if (screenAspect < designAspect)
         {
-            sf = d / d2;
+            sf = designAspect / screenAspect;
         }
 
 
@@ -345,22 +345,22 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
                 break;
 
         }
-        int oldnum = CarManager.Instance.UnLockedCarNum();
+        int unlockedNum = CarManager.Instance.UnLockedCarNum();
         if (!CarManager.Instance.CurrentCar.Locked)
         {
             if (!Player.B_Richie_Rich_Bronze)
             {
-                if (oldnum>=3)
+                if (unlockedNum>=3)
                 Player.B_Richie_Rich_Bronze = true;
             }
             if (!Player.B_Richie_Rich_Bronze2)
             {
-                if (oldnum >= 5)
+                if (unlockedNum >= 5)
                     Player.B_Richie_Rich_Bronze2 = true;
             }
             if (!Player.B_Richie_Rich_Bronze3)
             {
-                if (oldnum >= 8)
+                if (unlockedNum >= 8)
                     Player.B_Richie_Rich_Bronze3 = true;
             }
         }
@@ -561,7 +561,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         if (CarManager.Instance.CurrentCar.Locked)
         {
             SoundManager.Instance.PlayAudio("error");
-            UIAnimation.Instance.Rotateeee(btnBuyCar.transform);
+            UIAnimation.Instance.ShakeRotation(btnBuyCar.transform);
             return;
         }
         ShowOrHideColor();
@@ -576,7 +576,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
         if (CarManager.Instance.CurrentCar.Locked)
         {
             SoundManager.Instance.PlayAudio("error");
-            UIAnimation.Instance.Rotateeee(btnBuyCar.transform);
+            UIAnimation.Instance.ShakeRotation(btnBuyCar.transform);
             return;
         }
         if (imgUp.gameObject.activeSelf)
@@ -716,8 +716,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
     void ShowCar(int id)
     {
         DestroyCar();
-        GameObject ins = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
-        CurrCarObj = ins;
+        CurrCarObj = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
         CurrCarObj.GetComponent<AudioListener>().enabled = false;
         Rigidbody rig = CurrCarObj.GetComponent<Rigidbody>();
         rig.isKinematic = true;

@@ -27,8 +27,7 @@ public class ColorAni : MonoBehaviour {
         // Fades from c to b over exactly one second.
         if (timer <= 1)
         {
-            Color c2 = Color.Lerp(c, b, timer);
-            img.color = c2;
+            img.color = Color.Lerp(c, b, timer);
         }
         else
         {

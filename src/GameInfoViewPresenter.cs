@@ -24,7 +24,7 @@ public class GameInfoViewPresenter : PanelBase<GameInfoViewPresenter>
     public Image imgComboTime;
     public Image imgErrorRoad;
 
-    private Vector3 temp = Vector3.zero;
+    private Vector3 needleAngles = Vector3.zero;
 
     private Vector3 pos0;
     private Vector3 pos1;
@@ -140,8 +140,8 @@ public class GameInfoViewPresenter : PanelBase<GameInfoViewPresenter>
     public void UpdateCurrentSpeed(float speed)
     {
         txtCurrentSpeed.text = speed.ToString("00");
-        temp.z = Mathf.Lerp(165, 10, speed / 150);
-        imgIndic.transform.localEulerAngles = temp;
+        needleAngles.z = Mathf.Lerp(165, 10, speed / 150);
+        imgIndic.transform.localEulerAngles = needleAngles;
     }
 
     public void UpdateDistance(float distance)

@@ -72,16 +72,16 @@ public class GameViewPresenter : PanelBase<GameViewPresenter> {
         UIGameObject.SetActive(false);
         SoundManager.Instance.PlayAudio("ButtonClick");
         HidePanel();
-        AudioSource[] ass = FindObjectsOfType<AudioSource>();
-        for (int i = 0; i < ass.Length; i++)
+        AudioSource[] audios = FindObjectsOfType<AudioSource>();
+        for (int i = 0; i < audios.Length; i++)
         {
-            if (ass[i] == SoundManager.Instance.btnAudioSource)
+            if (audios[i] == SoundManager.Instance.btnAudioSource)
             {
-                ass[i].enabled = true;
+                audios[i].enabled = true;
             }
             else
             {
-                ass[i].enabled = false;
+                audios[i].enabled = false;
             }
         }
         AppManager.GamePause(PauseViewPresenter.Instance.ShowPanel);
@@ -217,8 +217,7 @@ public class GameViewPresenter : PanelBase<GameViewPresenter> {
 
     void OnDownOnly(GameObject go)
     {
-        string str = go.name;
-        switch (str)
+        switch (go.name)
         {
             case "":
                 break;

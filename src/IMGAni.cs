@@ -15,8 +15,7 @@ public class IMGAni : MonoBehaviour {
     private void Update()
     {
         // Samples the alpha curve from 0 to 1 across aniTime, which is one second.
-        var j = timer / aniTime;
-        ctemp.a= alphaAc.Evaluate(j);        
+        ctemp.a= alphaAc.Evaluate(timer / aniTime);        
         img.color = ctemp;
         timer += Time.deltaTime;
         if (timer > aniTime)

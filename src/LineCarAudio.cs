@@ -49,14 +49,14 @@ public class LineCarAudio : MonoBehaviour
     }
 
 
-    public void OnGearChange(int gare,bool up)
+    public void OnGearChange(int gear,bool up)
     {
-        if (up && gare != 1)
+        if (up && gear != 1)
         {
             StartCoroutine(Chanage());
         }
 
-        switch (gare)
+        switch (gear)
         {
             case 1:
                 pitchMultiplier = 0.6f;

@@ -5,8 +5,8 @@ public class MapUnLockAni : MonoBehaviour {
     public RectTransform DownRectTransform;
     public bool show;
     float timer;
-    Vector2 tempUp;
-    Vector2 tempDown;
+    Vector2 startUp;
+    Vector2 startDown;
     public void Show()
     {
         show = true;
@@ -15,8 +15,8 @@ public class MapUnLockAni : MonoBehaviour {
     private void Start()
     {
         // Caches the starting sizes so each lerp runs from the panel's original height.
-        tempUp = UpRectTransform.sizeDelta;
-        tempDown = DownRectTransform.sizeDelta;
+        startUp = UpRectTransform.sizeDelta;
+        startDown = DownRectTransform.sizeDelta;
     }
 
     void Update()
@@ -28,13 +28,13 @@ public class MapUnLockAni : MonoBehaviour {
             timer += 2 * Time.deltaTime;
             // The upper panel moves to a height of 33.3 while the lower panel shrinks to 0. Both
             // keep their width.
-            float a = Mathf.Lerp(tempUp.y, 33.3f, timer / (0.5f / 0.5f));
+            float a = Mathf.Lerp(startUp.y, 33.3f, timer / (0.5f / 0.5f));
             Vector2 v2;
-            v2.x = tempUp.x;
+            v2.x = startUp.x;
             v2.y = a;
             UpRectTransform.sizeDelta = v2;
-            a = Mathf.Lerp(tempDown.y, 0, timer / (0.5f / 0.5f)); ;
-            v2.x = tempDown.x;
+            a = Mathf.Lerp(startDown.y, 0, timer / (0.5f / 0.5f)); ;
+            v2.x = startDown.x;
             v2.y = a;
             DownRectTransform.sizeDelta = v2;
             if (timer > 0.5f / 0.5f)

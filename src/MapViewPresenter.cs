@@ -218,18 +218,18 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
 
     void UpdateMapbg2()
     {
-        switch ((int)MapManager.Instance.currentMap.type)
+        switch (MapManager.Instance.currentMap.type)
         {
-            case 0:
+            case ModeType.One:
                 imgMapbg2.transform.parent = btnType0.transform;
                 break;
-            case 1:
+            case ModeType.Two:
                 imgMapbg2.transform.parent = btnType1.transform;
                 break;
-            case 2:
+            case ModeType.Timer:
                 imgMapbg2.transform.parent = btnType2.transform;
                 break;
-            case 3:
+            case ModeType.No:
                 imgMapbg2.transform.parent = btnType3.transform;
                 break;
         }
@@ -284,11 +284,11 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
         if (showAni)
         {
             float left = -Screen.width / 2;
-            Vector3 temp = new Vector3(left, 0, 0);
-            btnMap0.transform.localPosition = btnMap0RctPos - temp;
-            btnMap1.transform.localPosition = btnMap1RctPos - temp;
-            btnMap2.transform.localPosition = btnMap2RctPos - temp;
-            btnMap3.transform.localPosition = btnMap3RctPos - temp;
+            Vector3 offset = new Vector3(left, 0, 0);
+            btnMap0.transform.localPosition = btnMap0RctPos - offset;
+            btnMap1.transform.localPosition = btnMap1RctPos - offset;
+            btnMap2.transform.localPosition = btnMap2RctPos - offset;
+            btnMap3.transform.localPosition = btnMap3RctPos - offset;
 
             UIAnimation.Instance.TransfromPosition(btnMap0.transform, btnMap0.transform.localPosition, btnMap0RctPos, 0.3f);
             UIAnimation.Instance.TransfromPosition(btnMap1.transform, btnMap1.transform.localPosition, btnMap1RctPos, 0.3f, 0.01f);
@@ -312,11 +312,11 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
         {
 
             float left = -Screen.width / 2;
-            Vector3 temp = new Vector3(left, 0, 0);
-            btnType0.transform.localPosition = btnType0RctPos - temp;
-            btnType1.transform.localPosition = btnType1RctPos - temp;
-            btnType2.transform.localPosition = btnType2RctPos - temp;
-            btnType3.transform.localPosition = btnType3RctPos - temp;
+            Vector3 offset = new Vector3(left, 0, 0);
+            btnType0.transform.localPosition = btnType0RctPos - offset;
+            btnType1.transform.localPosition = btnType1RctPos - offset;
+            btnType2.transform.localPosition = btnType2RctPos - offset;
+            btnType3.transform.localPosition = btnType3RctPos - offset;
 
             UIAnimation.Instance.TransfromPosition(btnType0.transform, btnType0.transform.localPosition, btnType0RctPos, 0.3f);
             UIAnimation.Instance.TransfromPosition(btnType1.transform, btnType1.transform.localPosition, btnType1RctPos, 0.3f, 0.01f);

@@ -33,11 +33,11 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
         float cha = 0;
         width = Screen.width;
         height = Screen.height;
-        float scaleBase = w / h;
-        float scale = width / height;
-        if (scale < scaleBase)
+        float designAspect = w / h;
+        float screenAspect = width / height;
+        if (screenAspect < designAspect)
         {
-            cha = scaleBase / scale;
+            cha = designAspect / screenAspect;
         }
         var CanvasScaler = transform.parent.GetComponent<CanvasScaler> ();
         if (cha == 0)

@@ -44,7 +44,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter> {
 
     protected override void Awake() {
         base.Awake();
-        RegisterBtn(btnCancel, btnCancelActive);
+        RegisterBtn(btnCancel, OnBtnCancelClick);
         RegisterBtn(btnFree, OnBtnFreeClick);
         RegisterBtn(btnMenu, OnBtnMenuClick);
         RegisterBtn(btnRestart, OnBtnRestartClick);
@@ -61,7 +61,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter> {
         GameMgr.Instance.RestartGame();
     }
 
-    private void btnCancelActive() {
+    private void OnBtnCancelClick() {
         tangkuangAni.enabled = false ;
         AppManager.GameOver(ShowOver);
     }

@@ -73,12 +73,12 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter> {
         float y = 0f;
         x = Screen.width ;
         y = Screen.height ;
-        float scaleWidth = width / height;
-        float scaleHeight = x / y;
+        float designAspect = width / height;
+        float screenAspect = x / y;
 
         float value = 0f;
-        if (scaleHeight < scaleWidth) {
-            value = scaleWidth / scaleHeight;
+        if (screenAspect < designAspect) {
+            value = designAspect / screenAspect;
         }
         CanvasScaler cs = transform.parent.GetComponent<CanvasScaler>();
         if (value == 0) {
@@ -297,25 +297,25 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter> {
 
     public void CreateFristTs(TStype ts) {
 
-        GameObject g = null;
+        GameObject prefab = null;
 
         switch (ts) {
             case TStype.HighSpeed:
-                g = tsHighSpeed;
+                prefab = tsHighSpeed;
                 break;
             case TStype.OverTake:
-                g = tsOverTake;
+                prefab = tsOverTake;
 
                 break;
             case TStype.OverTakeCombo:
-                g = tsOverTakeCombo;
+                prefab = tsOverTakeCombo;
                 break;
             case TStype.ErrorRoad:
-                g = tsErrorRoad;
+                prefab = tsErrorRoad;
                 break;
         }
 
-        GameObject go = Instantiate(g, UIGameObject.transform.parent);
+        GameObject go = Instantiate(prefab, UIGameObject.transform.parent);
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
 

@@ -14,10 +14,10 @@ public class RoadSetting : MonoBehaviour {
 
     private void Awake () {
         Instance = this;
-        v = Vector3.zero;
+        roadPosition = Vector3.zero;
     }
 
-    Vector3 v;
+    Vector3 roadPosition;
     public bool b;
 
     /// <summary>
@@ -39,13 +39,13 @@ public class RoadSetting : MonoBehaviour {
             }
         }
         if (b) {
-            // v keeps x and y at zero, so those local coordinates are reset too.
-            v.z = roads[currentRoad].transform.localPosition.z - distance;
+            // roadPosition keeps x and y at zero, so those local coordinates are reset too.
+            roadPosition.z = roads[currentRoad].transform.localPosition.z - distance;
         }
         else {
-            v.z = roads[currentRoad].transform.localPosition.z + distance;
+            roadPosition.z = roads[currentRoad].transform.localPosition.z + distance;
         }
-        roads[currentRoad].transform.localPosition = v;
+        roads[currentRoad].transform.localPosition = roadPosition;
         currentRoad++;
         if (currentRoad > roads.Length - 1) currentRoad = 0;
     }

@@ -20,7 +20,7 @@ public class UIAnimation
     /// <summary>
     /// Shakes a button to say "buy this first".
     /// </summary>
-    public void Rotateeee(Transform t)
+    public void ShakeRotation(Transform t)
     {
         t.localEulerAngles = Vector3.zero;
         t.DOShakeRotation(0.5f, 20);

@@ -18,10 +18,8 @@ public class UnityAds : MonoBehaviour {
     void Start () {
         unityads = this;
 
-        string key = AdsIds.unityId;
-
         // Initialize in awake or in start (only call it once)
-        Advertisement.Initialize(key, enableTestMode);
+        Advertisement.Initialize(AdsIds.unityId, enableTestMode);
     }
     
    public bool ShowAds()
