@@ -530,7 +530,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>, IGetCoinsUpdate
             return;
         }
 
-        switch (CarManager.Instance.CurrentCar.NextAccCoinsOrPrice)
+        switch (CarManager.Instance.CurrentCar.NextAccCoinsOrDiamond)
         {
             case CoinDiamond.Coin:
                 bool b = PlayerManager.Instance.GetCoins(CarManager.Instance.CurrentCar.NextAccCoins);

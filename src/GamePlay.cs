@@ -44,20 +44,20 @@ public class GamePlay : MonoBehaviour {
 
         GameMgr.Instance.over = false;
         //加载车辆
-        GameObject o = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.CurrentCar.id].gameObject, transform.position, transform.rotation) as GameObject;
+        GameObject car = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.CurrentCar.id].gameObject, transform.position, transform.rotation);
 
-        spawnParent.play = o;
+        spawnParent.play = car;
         GameMgr.Instance.GameController = new GameController();
 
 
-        GameMgr.Instance.GameController.lineCarControl = o.GetComponent<LineCarControl>();//获取控制脚本
+        GameMgr.Instance.GameController.lineCarControl = car.GetComponent<LineCarControl>();//获取控制脚本
         foreach (PoliceCar police in FindObjectsOfType<PoliceCar>()) police.player = GameMgr.Instance.GameController.lineCarControl;
 
-        o.GetComponent<PlayShare>().SetCubeMap(cubeMap);
+        car.GetComponent<PlayShare>().SetCubeMap(cubeMap);
         //设置弯曲路
 
         CurvedWorld curvedWorld = FindObjectOfType<CurvedWorld>();
-        curvedWorld.curvedWorld_Controller.pivotPoint = o.transform;
+        curvedWorld.curvedWorld_Controller.pivotPoint = car.transform;
 
         GameMgr.Instance.GameController.lineCarControl.my_CurvedWorld_Controller = curvedWorld;
 

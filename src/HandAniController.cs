@@ -11,7 +11,7 @@ public class HandAniController : MonoBehaviour {
     public float directionInput;
 
     private float gearInput;
-    private bool b;
+    private bool shiftingGear;
 
     public IKPointsClass IKPoints;
 
@@ -42,14 +42,14 @@ public class HandAniController : MonoBehaviour {
             animator.SetFloat(driverSteeringParameter, steerInput);
 
         }
-        if (b)
+        if (shiftingGear)
         {
             gearInput -= Time.deltaTime;
             if (gearInput < 0.75f)
             {
 
                 animator.SetBool(driverShiftingGearParameter, false);
-                b = false;
+                shiftingGear = false;
 
                 carController.changeGearing = true;
                 SoundManager.Instance.PlayAudio("gear");
@@ -64,7 +64,7 @@ public class HandAniController : MonoBehaviour {
             animator.SetBool(driverShiftingGearParameter, true);
         }
             gearInput = 1;
-            b = true;
+            shiftingGear = true;
     }
 
     void OnAnimatorIK()

@@ -303,7 +303,7 @@ public class LineCarControl : MonoBehaviour {
         temp.x = 0;
         shadowTran.eulerAngles = temp;
     }
-    float gearPoniterAngleZ;
+    float gearPointerAngleZ;
     float targetPointAngleZ;
     private void SetPointerAngle() {
         temp.x = speedPointer.localEulerAngles.x;
@@ -313,13 +313,13 @@ public class LineCarControl : MonoBehaviour {
 
         // Gear needle sits at the gear's angle when m_GearFactor is 1 and swings back toward 131
         // as it falls to 0.
-        gearPoniterAngleZ = Mathf.Lerp(targetPointAngleZ, 131, 1 - m_GearFactor);
+        gearPointerAngleZ = Mathf.Lerp(targetPointAngleZ, 131, 1 - m_GearFactor);
         temp.x = gearPointer.transform.eulerAngles.x;
         temp.y = gearPointer.transform.eulerAngles.y;
-        temp.z = gearPoniterAngleZ;
+        temp.z = gearPointerAngleZ;
         gearPointer.transform.rotation = Quaternion.Euler(temp);
     }
-    bool geraUp;
+    bool gearUp;
     public float steerInput;
     public bool changeGear;
     public bool changeGearing;
@@ -346,7 +346,7 @@ public class LineCarControl : MonoBehaviour {
     float changeGearT = 3;
     float changeGearTime;
     public void GearChange() {
-        lineCarAudio.OnGearChange(m_GearNum, geraUp);
+        lineCarAudio.OnGearChange(m_GearNum, gearUp);
         PanelBase<GameInfoViewPresenter>.Instance.txtCurrentGear.text = m_GearNum.ToString();
         switch (m_GearNum) {
         case 1:
@@ -396,8 +396,8 @@ public class LineCarControl : MonoBehaviour {
     /// </summary>
     void Gear() {
         float f = Mathf.Abs(CurrentSpeed / MaxSpeed);
-        float upgearlimit = (1.0f / (float)NoOfGears) * (m_GearNum + 1);
-        float downgearlimit = (1.0f / (float)NoOfGears) * m_GearNum;
+        float upgearlimit = (1.0f / NoOfGears) * (m_GearNum + 1);
+        float downgearlimit = (1.0f / NoOfGears) * m_GearNum;
         if (m_GearNum > 0 && f < downgearlimit) {
             m_GearNum--;
             // Gear never drops below 1, and reaching gear 1 skips the shift animation.
@@ -408,7 +408,7 @@ public class LineCarControl : MonoBehaviour {
             {
                 return;
             }
-            geraUp = false;
+            gearUp = false;
             handAniController.ChangeGear();
             changeGear = true;
         }
@@ -418,7 +418,7 @@ public class LineCarControl : MonoBehaviour {
             {
                 return;
             }
-            geraUp = true;
+            gearUp = true;
             handAniController.ChangeGear();
             changeGear = true;
         }
