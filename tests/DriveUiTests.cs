@@ -103,10 +103,7 @@ public class DriveUiTests
     public void ReturningShowsNoAdOnceAdsAreRemoved()
     {
         World.Drive(ModeType.One);
-        System.Func<string, bool> answer = Billing.answer;
-        Billing.answer = pid => true;
-        try { GameContext.gameContext.DoIapPurchase("remove.ads", null); }
-        finally { Billing.answer = answer; }
+        GarageRules.BuyPaid(GameContext.gameContext, "remove.ads", null);
         World.Step(3);
         AdLog.shown.Clear();
         Host.Focus(false);

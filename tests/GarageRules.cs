@@ -28,6 +28,15 @@ public class GarageRules : IDisposable
         Launch();
     }
 
+    // Buys pid with the billing stand-in answering paid for this purchase alone.
+    internal static void BuyPaid(GameContext context, string pid, Action action)
+    {
+        Func<string, bool> answer = Billing.answer;
+        Billing.answer = p => true;
+        try { context.DoIapPurchase(pid, action); }
+        finally { Billing.answer = answer; }
+    }
+
     public void Dispose() => GameContext.gameContext = kept;
 
     // The managers as a launch builds them from the save.
@@ -131,10 +140,7 @@ public class GarageRules : IDisposable
         Assert.Equal(1, CarManager.Instance.UnLockedCarNum());
         Assert.False(PlayerManager.Instance.BigGift || PlayerManager.Instance.RemoveAds);
 
-        Func<string, bool> answer = Billing.answer;
-        Billing.answer = pid => true;
-        try { gc.DoIapPurchase("special.offer", () => done = true); }
-        finally { Billing.answer = answer; }
+        BuyPaid(gc, "special.offer", () => done = true);
         Assert.True(done);
         Launch();
         Assert.Equal(8, CarManager.Instance.UnLockedCarNum());
